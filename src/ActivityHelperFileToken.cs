@@ -1,0 +1,18 @@
+using System;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace LorroFen.BrowserExtensions
+{
+	/// <summary>
+	/// Returns the array length widened to nuint. A null array throws NullReferenceException.
+	/// </summary>
+	internal sealed class ActivityHelperFileToken
+	{
+		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+		internal static nuint IncreaseReference(Assembly[] reason)
+		{
+			return (uint)reason.Length;
+		}
+	}
+}

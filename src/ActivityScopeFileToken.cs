@@ -1,0 +1,13 @@
+using System;
+
+namespace LorroFen.BrowserExtensions
+{
+	/// <summary>
+	/// Holds one static read-only field of its own type, and nothing else.
+	/// </summary>
+	internal sealed class ActivityScopeFileToken
+	{
+		[NonSerialized]
+		internal static readonly ActivityScopeFileToken reason;
+	}
+}

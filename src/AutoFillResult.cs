@@ -1,0 +1,177 @@
+namespace LorroFen.BrowserExtensions;
+
+using Newtonsoft.Json;
+using System;
+
+/// <summary>
+/// Autofill outcome reported by the browser. FromJson also accepts payloads whose mappings arrive
+/// as an embedded JSON string.
+/// </summary>
+public class AutoFillResult
+{
+    private bool AllFieldsFoundToken;
+    /// <summary>
+    /// The field name keeps its spelling; the JSON name comes from the AutoFillMappings property.
+    /// </summary>
+    private AutoFillElement[] AutoFillMapingsToken;
+
+    public AutoFillResult()
+    {
+    }
+    
+    [JsonProperty]
+    public bool AllFieldsFound
+    {
+        get
+        {
+            try
+            {
+                return AllFieldsFoundToken;
+            }
+            catch (Exception exc)
+            {
+                OptionsInvokerFileToken.IncreaseReference(exc, this);
+                throw;
+            }
+        }
+        set
+        {
+            try
+            {
+                AllFieldsFoundToken = value;
+            }
+            catch (Exception exc)
+            {
+                OptionsInvokerFileToken.QuoteAspect(exc, this, value);
+                throw;
+            }
+        }
+    }
+	
+    [JsonProperty]
+    public AutoFillElement[] AutoFillMappings
+    {
+        get
+        {
+            try
+            {
+                return AutoFillMapingsToken;
+            }
+            catch (Exception exc)
+            {
+                OptionsInvokerFileToken.IncreaseReference(exc, this);
+                throw;
+            }
+        }
+        set
+        {
+            try
+            {
+                AutoFillMapingsToken = value;
+            }
+            catch (Exception exc)
+            {
+                OptionsInvokerFileToken.QuoteAspect(exc, this, value);
+                throw;
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Computed on read and not serialized, because it has no JsonProperty. A null or too-short
+    /// mapping list gives the preset failure value. Otherwise the result is true if any one of the
+    /// three field kinds was found.
+    /// </summary>
+    public bool Success
+    {
+        get
+        {
+            bool success = default;
+            bool hasFirstField = default, hasSecondField = default, hasDefaultField = default;
+            AutoFillElement[] mappings = default;
+            int index = default;
+            AutoFillElement element = default;
+            try
+            {
+                success = AddinInfoFileToken.IncreaseReference(704) != 0;
+                if (AutoFillMappings == null
+                    || (int)GroupScopeFileToken.IncreaseReference(AutoFillMappings) < AddinInfoFileToken.IncreaseReference(708))
+                {
+                    return success;
+                }
+
+                hasFirstField = AddinInfoFileToken.IncreaseReference(712) != 0;
+                hasSecondField = AddinInfoFileToken.IncreaseReference(716) != 0;
+                hasDefaultField = AddinInfoFileToken.IncreaseReference(720) != 0;
+                
+                mappings = AutoFillMappings;
+                for (index = AddinInfoFileToken.IncreaseReference(724);
+                     index < (int)GroupScopeFileToken.IncreaseReference(mappings);
+                     index += AddinInfoFileToken.IncreaseReference(752))
+                {
+                    element = mappings[index];
+                    // For elements of the matching kind, the inner checks set the first or second
+                    // flag by subtype. Any other element counts toward the default flag only when
+                    // its subtype value is 0.
+                    if ((int)AssemblyStackFileToken.IncreaseReference(element) == AddinInfoFileToken.IncreaseReference(728))
+                    {
+                        if ((int)TextFileProviderFileToken.ListSymbol(element) == AddinInfoFileToken.IncreaseReference(732))
+                        {
+                            hasFirstField = AddinInfoFileToken.IncreaseReference(736) != 0;
+                        } 
+                        else if ((int)TextFileProviderFileToken.ListSymbol(element) == AddinInfoFileToken.IncreaseReference(740))
+                        {
+                            hasSecondField = AddinInfoFileToken.IncreaseReference(744) != 0;
+                        }
+                    }
+                    else if ((int)TextFileProviderFileToken.ListSymbol(element) == 0)
+                    {
+                        hasDefaultField = AddinInfoFileToken.IncreaseReference(748) != 0;
+                    }
+                }
+
+                // Uses non-short-circuit OR; the three flags are plain bools, so there is no side
+                // effect to skip.
+                success = hasFirstField | hasSecondField | hasDefaultField;
+                
+                return success;
+            }
+            catch (Exception exc)
+            {
+                OptionsInvokerFileToken.BatchBuildTemplate(exc, this, success, hasFirstField, hasSecondField, hasDefaultField,
+                    mappings, index, element);
+                throw;
+            }
+        }
+    }
+    
+    /// <summary>
+    /// First tries the normal shape. On any deserialization error it retries with the mappings as a
+    /// JSON string; if that also fails, the exception propagates.
+    /// </summary>
+    public static AutoFillResult FromJson(string json)
+    {
+        AutoFillResult result = default;
+        try
+        {
+            result = ReferenceDesignerFileToken.reason; 
+            try
+            {
+                // DeserializeObject returns null for a "null" or empty input without throwing, so
+                // a null result is possible.
+                result = JsonConvert.DeserializeObject<AutoFillResult>(json); 
+            } 
+            catch (Exception)
+            {
+                result = AutoFillResultWithBrokenJson.FromJson(json);
+            }
+            
+            return result;
+        }
+        catch (Exception exc)
+        {
+            OptionsInvokerFileToken.QuoteAspect(exc, json, result);
+            throw;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+
+namespace LorroFen.BrowserExtensions
+{
+	/// <summary>
+	/// Holds a writable static dictionary keyed by StackFrame, which is null until it is assigned.
+	/// </summary>
+	internal sealed class BookmarkScopeFileToken
+	{
+		[NonSerialized]
+		internal static Dictionary<StackFrame, object[]> reason;
+	}
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace LorroFen.BrowserExtensions
+{
+	/// <summary>
+	/// Returns the handle of System.Object, which is used as the receiver type for reference-type
+	/// stubs.
+	/// </summary>
+	internal sealed class DeploymentFileToken
+	{
+		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+		internal static RuntimeTypeHandle IncreaseReference()
+		{
+			return typeof(object).TypeHandle;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace LorroFen.BrowserExtensions
+{
+	/// <summary>
+	/// Returns the MulticastDelegate handle that the binder static constructors check.
+	/// </summary>
+	internal sealed class DockingPaneListFileToken
+	{
+		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+		internal static RuntimeTypeHandle IncreaseReference()
+		{
+			return typeof(MulticastDelegate).TypeHandle;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace LorroFen.BrowserExtensions
+{
+	/// <summary>
+	/// Allocates the stub parameter-type array. A negative size throws OverflowException.
+	/// </summary>
+	internal sealed class ProjectDictionaryFileToken
+	{
+		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+		internal static Type[] IncreaseReference(int reason)
+		{
+			return new Type[reason];
+		}
+	}
+}

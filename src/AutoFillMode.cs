@@ -8,6 +8,10 @@ namespace LorroFen.BrowserExtensions
 		UnselectableLabel = -1,
 		ReplaceValue,
 		Click,
-		Focus
+		Focus,
+		CssSelector,
+		Name,
+		Id,
+		Class
 	}
 }

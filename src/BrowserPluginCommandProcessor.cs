@@ -11,7 +11,7 @@ namespace LorroFen.BrowserExtensions
     {
         private bool _encryption;
         private readonly RoyalStore _store;
-        private readonly PasswordCacheManager _passwordCacheManager = new PasswordCacheManager();
+        private readonly AddinSiteFileToken _passwordCacheManager = new AddinSiteFileToken();
 
         public BrowserPluginCommandProcessor(RoyalStore store)
         {
@@ -20,8 +20,8 @@ namespace LorroFen.BrowserExtensions
 
         public int PasswordCacheExpiresAfterSeconds
         {
-            get => _passwordCacheManager.CacheExpirationTime;
-            set => _passwordCacheManager.CacheExpirationTime = value;
+            get => _passwordCacheManager.ExpireAfterSeconds;
+            set => _passwordCacheManager.ExpireAfterSeconds = value;
         }
 
         public bool EnableEncryption
@@ -33,55 +33,55 @@ namespace LorroFen.BrowserExtensions
         public void ExecuteCommand(string jsonRequest, Action<string> callback)
         {
             var response = new BrowserPluginResponse();
-            response.ResponseState = ResponseState.Ok;
+            response.State = ResponseState.ResponseState_Success;
 
             BrowserPluginRequest request = null;
 
             try
             {
                 request = JsonConvert.DeserializeObject<BrowserPluginRequest>(jsonRequest);
-                response.Type = request.Type;
-                response.Id = request.Id;
+                response.Command = request.Command;
+                response.RequestId = request.RequestId;
                 if (_store == null)
                 {
-                    response.ResponseState = ResponseState.Error;
-                    response.Message = "Connection with the password file could not be established!";
+                    response.State = ResponseState.ResponseState_Error;
+                    response.ErrorMessage = "Connection with the password file could not be established!";
                 }
                 else
                 {
-                    if (request == null || !request.IsValid())
+                    if (request == null || !request.IsValidRequest)
                     {
                         throw new Exception("Command request was invalid!");
                     }
 
                     try
                     {
-                        if (request.Type == CommandType.GetCredentials.ToString())
+                        if (request.Command == CommandType.GetCredentials.ToString())
                         {
                             GetDocuments(request, response);
                         }
-                        else if (request.Type == CommandType.SaveCredential.ToString())
+                        else if (request.Command == CommandType.SaveCredential.ToString())
                         {
                             UnlockDocument(request, response);
                         }
-                        else if (request.Type == CommandType.GenerateCode.ToString())
+                        else if (request.Command == CommandType.GenerateCode.ToString())
                         {
                             GetCredential(request, response);
                         }
                     }
                     catch (Exception ex)
                     {
-                        response.ResponseState = ResponseState.Error;
-                        response.Message = "Command could not be processed!";
-                        response.ErrorMessage = ex.ToString();
+                        response.State = ResponseState.ResponseState_Error;
+                        response.ErrorMessage = "Command could not be processed!";
+                        response.ErrorDetails = ex.ToString();
                     }
                 }
             }
             catch (Exception ex)
             {
-                response.ResponseState = ResponseState.Error;
-                response.Message = "Command could not be processed!";
-                response.ErrorMessage = ex.ToString();
+                response.State = ResponseState.ResponseState_Error;
+                response.ErrorMessage = "Command could not be processed!";
+                response.ErrorDetails = ex.ToString();
             }
 
             try
@@ -99,12 +99,12 @@ namespace LorroFen.BrowserExtensions
         {
             object objectValue = null;
             Guid credentialId = Guid.Empty;
-            if (!request.Data.ContainsKey(BrowserPluginConstants.CredentialIdKey))
+            if (!request.Arguments.ContainsKey(BrowserPluginConstants.CredentialIdKey))
             {
                 throw new ArgumentException("Property was missing!", BrowserPluginConstants.CredentialIdKey);
             }
 
-            if (!request.Data.TryGetValue(BrowserPluginConstants.CredentialIdKey, out objectValue) || objectValue as string == null
+            if (!request.Arguments.TryGetValue(BrowserPluginConstants.CredentialIdKey, out objectValue) || objectValue as string == null
                 || !Guid.TryParse(objectValue as string, out credentialId))
             {
                 throw new ArgumentException("Property was invalid!", BrowserPluginConstants.CredentialIdKey);
@@ -113,19 +113,19 @@ namespace LorroFen.BrowserExtensions
             var credential = _store.GetRoyalObjectById(credentialId, ObjectScopes.All) as RoyalCredential;
             if (credential == null)
             {
-                response.ResponseState = ResponseState.Error;
-                response.Message = "Selected folder was not found.";
-                response.ErrorCode = ResponseErrorCode.SelectedFolderWasNotFound;
-                response.Data = false;
+                response.State = ResponseState.ResponseState_Error;
+                response.ErrorMessage = "Selected folder was not found.";
+                response.ErrorCode = ResponseErrorCode.ResponseErrorCode_InvalidObjectId;
+                response.ResponseData = false;
                 return;
             }
 
             if (IsDocumentPasswordProtectedAndNoAccess(credential.Id))
             {
-                response.ResponseState = ResponseState.Error;
-                response.Message = "Selected folder is password protected and should be unlocked first.";
-                response.ErrorCode = ResponseErrorCode.SelectedFolderIsPasswordProtectedAndShouldBeUnlocked;
-                response.Data = String.Empty;
+                response.State = ResponseState.ResponseState_Error;
+                response.ErrorMessage = "Selected folder is password protected and should be unlocked first.";
+                response.ErrorCode = ResponseErrorCode.ResponseErrorCode_DocumentPasswordRequired;
+                response.ResponseData = String.Empty;
                 return;
             }
 
@@ -133,7 +133,7 @@ namespace LorroFen.BrowserExtensions
             string credentialJson = JsonConvert.SerializeObject(credential.GetBrowserCredential(ToolboxHelper.HashPassword(document)), Formatting.None);
             Guid documentId = document.Id;
             string encryptedCredential = Encrypt(credentialJson, documentId.ToString());
-            response.Data = encryptedCredential;
+            response.ResponseData = encryptedCredential;
         }
 
         private string Encrypt(string value, string key)
@@ -170,31 +170,31 @@ namespace LorroFen.BrowserExtensions
             object objectValue = null;
             Guid documentId = Guid.Empty;
             string password = String.Empty;
-            if (!request.Data.ContainsKey(BrowserPluginConstants.FolderIdKey))
+            if (!request.Arguments.ContainsKey(BrowserPluginConstants.FolderIdKey))
             {
                 throw new ArgumentException("Property was missing!", BrowserPluginConstants.FolderIdKey);
             }
 
-            if (!request.Data.ContainsKey(BrowserPluginConstants.PasswordKey))
+            if (!request.Arguments.ContainsKey(BrowserPluginConstants.PasswordKey))
             {
                 throw new ArgumentException("Property was missing!", BrowserPluginConstants.PasswordKey);
             }
 
-            if (!request.Data.TryGetValue(BrowserPluginConstants.FolderIdKey, out objectValue) || objectValue as string == null
+            if (!request.Arguments.TryGetValue(BrowserPluginConstants.FolderIdKey, out objectValue) || objectValue as string == null
                 || !Guid.TryParse(objectValue as string, out documentId))
             {
                 throw new ArgumentException("Property was invalid!", BrowserPluginConstants.FolderIdKey);
             }
 
-            password = request.Data[BrowserPluginConstants.PasswordKey] as string;
+            password = request.Arguments[BrowserPluginConstants.PasswordKey] as string;
 
             var document = _store.GetRoyalObjectById(documentId, ObjectScopes.All) as RoyalDocument;
             if (document == null)
             {
-                response.ResponseState = ResponseState.Error;
-                response.Message = "Selected folder was not found.";
-                response.ErrorCode = ResponseErrorCode.SelectedFolderWasNotFound;
-                response.Data = false;
+                response.State = ResponseState.ResponseState_Error;
+                response.ErrorMessage = "Selected folder was not found.";
+                response.ErrorCode = ResponseErrorCode.ResponseErrorCode_InvalidObjectId;
+                response.ResponseData = false;
                 return;
             }
 
@@ -204,7 +204,7 @@ namespace LorroFen.BrowserExtensions
                 _passwordCacheManager.SetPassword(document.Id, password);
             }
 
-            response.Data = isUnlocked;
+            response.ResponseData = isUnlocked;
         }
 
         private void GetDocuments(BrowserPluginRequest request, BrowserPluginResponse response)
@@ -239,15 +239,15 @@ namespace LorroFen.BrowserExtensions
 
                 var browserPluginDocument = document.GetBrowserDocument();
                 browserPluginDocument.Credentials = browserPluginCredentials;
-                browserPluginDocument.IsLocked = IsDocumentPasswordProtectedAndNoAccess(document.Id);
+                browserPluginDocument.Unlocked = !IsDocumentPasswordProtectedAndNoAccess(document.Id);
                 browserPluginDocuments.Add(browserPluginDocument);
             }
 
             var sortedDocuments = browserPluginDocuments
-                 .OrderBy(d => d.IsLocked)
+                 .OrderBy(d => !d.Unlocked)
                  .ThenBy(d => d.Name);
 
-            response.Data = sortedDocuments;
+            response.ResponseData = sortedDocuments;
         }
 
         private bool IsDocumentPasswordValid(RoyalDocument document, string password)
@@ -297,13 +297,13 @@ namespace LorroFen.BrowserExtensions
                 return false;
             }
 
-            PasswordCacheEntry cachedPassword = _passwordCacheManager.GetCachedPassword(document);
+            IconQueueFileToken cachedPassword = _passwordCacheManager.GetPassword(document);
             if (cachedPassword == null)
             {
                 return true;
             }
 
-            return !document.IsPasswordValid(cachedPassword.Password.ToInsecureString());
+            return !document.IsPasswordValid(cachedPassword.SecurePassword.ConvertToUnsecureString());
         }
     }
 }

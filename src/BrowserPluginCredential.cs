@@ -2,7 +2,6 @@ namespace LorroFen.BrowserExtensions
 {
     using Newtonsoft.Json;
     using RoyalDocumentLibrary;
-    using RoyalUtils;
     using System;
   
     /// <summary>

@@ -18,7 +18,7 @@ namespace LorroFen.BrowserExtensions
         {
             // The state defaults to Error, so a response that is never explicitly marked
             // successful reports failure.
-            this.State = ResponseState.Error;
+            this.State = ResponseState.ResponseState_Error;
             // Empty strings rather than null keep these fields as "" in the JSON until they are
             // set.
             this.ErrorMessage = string.Empty;

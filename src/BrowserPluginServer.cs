@@ -212,9 +212,9 @@ namespace LorroFen.BrowserExtensions
                 BackgroundWorker worker = new BackgroundWorker();
                 worker.DoWork += (sender, workArgs) =>
                 {
-                    // The response is taken from the callback. If ProcessRequest never calls it,
+                    // The response is taken from the callback. If ExecuteCommand never calls it,
                     // Result stays null and the reply is skipped as empty.
-                    this.commandProcessor.ProcessRequest(newMessage, result => workArgs.Result = result);
+                    this.commandProcessor.ExecuteCommand(newMessage, result => workArgs.Result = result);
                 };
                 // Completion fires on a worker-pool thread here, because the server has no
                 // synchronization context. If DoWork threw, reading Result rethrows that error.

@@ -124,14 +124,12 @@ namespace LorroFen.BrowserExtensions
         }
 
         /// <summary>
-        /// Description and login URL are passed as null because this connection kind has none to
-        /// supply.
+        /// Credential information and credential are passed as null because this connection kind
+        /// has none to supply.
         /// </summary>
         public static string GetAutoFillContentScriptForTeamViewerConnection(RoyalTeamViewerConnection teamViewerConnection, string[] mappings, bool includeJson, bool isLockdownHidePasswordsEnforced, int delayInMilliseconds)
         {
-            const string AutoFillDescription = null;
-            const string AutoFillLoginUrl = null;
-            return GetAutoFillExecution(new BrowserPluginLoginInformation(teamViewerConnection, AutoFillDescription, AutoFillLoginUrl, mappings, isLockdownHidePasswordsEnforced), includeJson, delayInMilliseconds);
+            return GetAutoFillExecution(new BrowserPluginLoginInformation(teamViewerConnection, null, null, mappings, isLockdownHidePasswordsEnforced), includeJson, delayInMilliseconds);
         }
 
         public static string[] GetAutoFillMappingsWithoutEmptyMappings(string[] mappings)

@@ -1,4 +1,11 @@
 using System;
+using System.Reflection;
+using System.Diagnostics;
+using System.Text;
+using System.Security;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using RoyalDocumentLibrary;
 
 namespace LorroFen.BrowserExtensions
 {
@@ -87,7 +94,11 @@ namespace LorroFen.BrowserExtensions
     {
         internal static readonly DialogTableFileToken reason;
 
-
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static Exception IncreaseReference(string reason)
+        {
+            return new Exception(reason);
+        }
     }
 
     internal sealed class DialogTokenFileToken
@@ -230,7 +241,11 @@ namespace LorroFen.BrowserExtensions
     {
         protected internal static readonly DomainStreamFileToken reason;
 
-
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static Type IncreaseReference(ParameterInfo reason)
+        {
+            return reason.ParameterType;
+        }
     }
 
     internal sealed class DriveInfoFileToken
@@ -509,7 +524,11 @@ namespace LorroFen.BrowserExtensions
     {
         internal static readonly IconManagerFileToken reason;
 
-
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static int IncreaseReference(string reason, string previousGenerator, bool childAddress)
+        {
+            return string.Compare(reason, previousGenerator, childAddress);
+        }
     }
 
     internal sealed class IconTypeFileToken
@@ -534,10 +553,10 @@ namespace LorroFen.BrowserExtensions
     }
 
     /// <summary>
-    /// Delegate for handlers that take a sender and a ToolboxStreamFileToken argument. Any method
+    /// Delegate for handlers that take a sender and a WebRequestErrorEventArgs argument. Any method
     /// with this exact signature can subscribe.
     /// </summary>
-    internal delegate void ImageServiceFileToken(Object sender, ToolboxStreamFileToken e);
+    internal delegate void ImageServiceFileToken(Object sender, WebRequestErrorEventArgs e);
 
     internal sealed class ImageSiteFileToken
     {
@@ -572,7 +591,11 @@ namespace LorroFen.BrowserExtensions
     {
         protected internal static readonly LineDictionaryFileToken reason;
 
-
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static bool IncreaseReference(MethodBase reason)
+        {
+            return reason.IsGenericMethod;
+        }
     }
 
     internal sealed class LineTokenFileToken
@@ -610,14 +633,22 @@ namespace LorroFen.BrowserExtensions
     {
         protected internal static readonly MenuEditorFileToken reason;
 
-
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static void IncreaseReference(Dictionary<Guid, IconQueueFileToken> reason, Guid previousGenerator, IconQueueFileToken childAddress)
+        {
+            reason[previousGenerator] = childAddress;
+        }
     }
 
     internal sealed class MenuEventArgsFileToken
     {
         internal static readonly MenuEventArgsFileToken reason;
 
-
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static DateTime IncreaseReference()
+        {
+            return DateTime.Now;
+        }
     }
 
     internal sealed class MenuItemCollectionFileToken
@@ -713,7 +744,11 @@ namespace LorroFen.BrowserExtensions
     {
         internal static readonly MethodStackFileToken reason;
 
-
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static double IncreaseReference(ref TimeSpan reason)
+        {
+            return reason.TotalSeconds;
+        }
     }
 
     internal sealed class NetworkConverterFileToken
@@ -764,7 +799,11 @@ namespace LorroFen.BrowserExtensions
     {
         protected internal static readonly NodeProviderFileToken reason;
 
-
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static bool IncreaseReference(Dictionary<Guid, IconQueueFileToken> reason, Guid previousGenerator, ref IconQueueFileToken childAddress)
+        {
+            return reason.TryGetValue(previousGenerator, out childAddress);
+        }
     }
 
     internal sealed class NodeTableFileToken
@@ -778,7 +817,11 @@ namespace LorroFen.BrowserExtensions
     {
         internal static readonly NodeTokenFileToken reason;
 
-
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static bool IncreaseReference()
+        {
+            return Debugger.IsAttached;
+        }
     }
 
     internal sealed class OptionsHelperFileToken
@@ -859,7 +902,11 @@ namespace LorroFen.BrowserExtensions
     {
         protected internal static readonly PageProviderFileToken reason;
 
-
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static int IncreaseReference(StringBuilder reason)
+        {
+            return reason.Capacity;
+        }
     }
 
     internal sealed class PageStreamFileToken
@@ -983,7 +1030,11 @@ namespace LorroFen.BrowserExtensions
     {
         internal static readonly PluginStackFileToken reason;
 
-
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static bool IncreaseReference(nint reason, nint previousGenerator)
+        {
+            return reason != previousGenerator;
+        }
     }
 
     internal sealed class ProcessInvokerFileToken
@@ -1051,14 +1102,22 @@ namespace LorroFen.BrowserExtensions
     {
         protected internal static readonly QueueInfoFileToken reason;
 
-
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static ParameterInfo[] IncreaseReference(MethodBase reason)
+        {
+            return reason.GetParameters();
+        }
     }
 
     internal sealed class QueueResolverFileToken
     {
         protected internal static readonly QueueResolverFileToken reason;
 
-
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static Type IncreaseReference(MemberInfo reason)
+        {
+            return reason.DeclaringType;
+        }
     }
 
     internal sealed class QueueSerializerFileToken
@@ -1225,9 +1284,9 @@ namespace LorroFen.BrowserExtensions
     }
 
     /// <summary>
-    /// Delegate for handlers that take a sender and a ToolboxLoaderFileToken argument.
+    /// Delegate for handlers that take a sender and a ResultEventArgs argument.
     /// </summary>
-    internal delegate void SelectionStackFileToken(Object sender, ToolboxLoaderFileToken e);
+    internal delegate void SelectionStackFileToken(Object sender, ResultEventArgs e);
 
     internal sealed class ServerResolverFileToken
     {
@@ -1259,9 +1318,9 @@ namespace LorroFen.BrowserExtensions
     }
 
     /// <summary>
-    /// Delegate for handlers that take a sender and a FunctionTableFileToken argument.
+    /// Delegate for handlers that take a sender and a ProcessExceptionEventArgs argument.
     /// </summary>
-    internal delegate void SolutionOptionsFileToken(Object sender, FunctionTableFileToken e);
+    internal delegate void SolutionOptionsFileToken(Object sender, ProcessExceptionEventArgs e);
 
     internal sealed class SolutionServiceFileToken
     {
@@ -1312,6 +1371,12 @@ namespace LorroFen.BrowserExtensions
     internal sealed class StreamServiceFileToken
     {
         internal static readonly StreamServiceFileToken reason;
+
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static string IncreaseReference(string reason, string previousGenerator, string childAddress)
+        {
+            return string.Concat(reason, previousGenerator, childAddress);
+        }
     }
 
     internal sealed class StreamSettingsFileToken
@@ -1347,6 +1412,12 @@ namespace LorroFen.BrowserExtensions
     internal sealed class StubResolverFileToken
     {
         internal static readonly StubResolverFileToken reason;
+
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static SecureString IncreaseReference(string reason)
+        {
+            return reason.ConvertToSecureString();
+        }
     }
 
     internal sealed class StubServiceFileToken
@@ -1360,13 +1431,19 @@ namespace LorroFen.BrowserExtensions
     }
 
     /// <summary>
-    /// Delegate for handlers that take a sender and an EmulatorAttributeFileToken argument.
+    /// Delegate for handlers that take a sender and a PluginTestEventArgs argument.
     /// </summary>
-    internal delegate void SymbolInvokerFileToken(Object sender, EmulatorAttributeFileToken e);
+    internal delegate void SymbolInvokerFileToken(Object sender, PluginTestEventArgs e);
 
     internal sealed class SymbolLoaderFileToken
     {
         protected internal static readonly SymbolLoaderFileToken reason;
+
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static string IncreaseReference(StringBuilder reason)
+        {
+            return reason.ToString();
+        }
     }
 
     internal sealed class SymbolSerializerFileToken
@@ -1389,6 +1466,11 @@ namespace LorroFen.BrowserExtensions
         internal static readonly TemplateSetFileToken reason;
     }
 
+    internal sealed class TemplateSiteFileToken
+    {
+        internal static readonly TemplateSiteFileToken reason;
+    }
+
     internal sealed class TemplateStreamFileToken
     {
         protected internal static readonly TemplateStreamFileToken reason;
@@ -1402,6 +1484,12 @@ namespace LorroFen.BrowserExtensions
     internal sealed class TemplateTreeFileToken
     {
         protected internal static readonly TemplateTreeFileToken reason;
+
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static string IncreaseReference(MemberInfo reason)
+        {
+            return reason.Name;
+        }
     }
 
     internal sealed class TextFileHelperFileToken
@@ -1413,6 +1501,12 @@ namespace LorroFen.BrowserExtensions
     {
         internal static readonly TextFileProviderFileToken reason;
         protected internal static readonly TextFileProviderFileToken previousGenerator;
+
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static AutoFillMode ListSymbol(AutoFillElement reason)
+        {
+            return reason.Mode;
+        }
     }
 
     internal sealed class TextFileTreeFileToken
@@ -1428,11 +1522,23 @@ namespace LorroFen.BrowserExtensions
     internal sealed class ToolbarLoaderFileToken
     {
         protected internal static readonly ToolbarLoaderFileToken reason;
+
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static Guid IncreaseReference(RoyalDocument reason)
+        {
+            return reason.Id;
+        }
     }
 
     internal sealed class ToolbarOptionsFileToken
     {
         protected internal static readonly ToolbarOptionsFileToken reason;
+
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static string IncreaseReference(Type reason)
+        {
+            return reason.Namespace;
+        }
     }
 
     internal sealed class ToolbarSetFileToken
@@ -1482,9 +1588,9 @@ namespace LorroFen.BrowserExtensions
     }
 
     /// <summary>
-    /// Delegate for handlers that take a sender and a DeploymentSerializerFileToken argument.
+    /// Delegate for handlers that take a sender and a DictionaryResultEventArgs argument.
     /// </summary>
-    internal delegate void TreeNodeContextFileToken(Object sender, DeploymentSerializerFileToken e);
+    internal delegate void TreeNodeContextFileToken(Object sender, DictionaryResultEventArgs e);
 
 
     internal sealed class TreeNodeConverterFileToken
@@ -1615,6 +1721,12 @@ namespace LorroFen.BrowserExtensions
     internal sealed class XmlFileStreamFileToken
     {
         protected internal static readonly XmlFileStreamFileToken reason;
+
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        internal static string IncreaseReference(ParameterInfo reason)
+        {
+            return reason.Name;
+        }
     }
 
     internal sealed class XmlFileTreeFileToken

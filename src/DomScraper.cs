@@ -141,9 +141,9 @@ namespace LorroFen.BrowserExtensions
 
                     autoFillElementListInputTxts.Add(new AutoFillElement
                             {
-                                AutoFillMode = AutoFillMode.Name,
-                                ID = complete,
-                                AutoCompleteType = label
+                                Mode = AutoFillMode.Name,
+                                Selector = complete,
+                                Name = label
                             }
                         );
                 }
@@ -167,9 +167,9 @@ namespace LorroFen.BrowserExtensions
 
                     autoFillElementListInputTxts.Add(new AutoFillElement
                             {
-                                AutoFillMode = AutoFillMode.Id,
-                                ID = complete,
-                                AutoCompleteType = label
+                                Mode = AutoFillMode.Id,
+                                Selector = complete,
+                                Name = label
                             }
                         );
                 }
@@ -195,9 +195,9 @@ namespace LorroFen.BrowserExtensions
 
                     autoFillElementListInputTxts.Add(new AutoFillElement
                             {
-                                AutoFillMode = AutoFillMode.Class,
-                                ID = console.ToString(),
-                                AutoCompleteType = complete1
+                                Mode = AutoFillMode.Class,
+                                Selector = console.ToString(),
+                                Name = complete1
                             }
                         );
                 }
@@ -233,9 +233,9 @@ namespace LorroFen.BrowserExtensions
 
                     autoFillElementListInputPwds.Add(new AutoFillElement
                             {
-                                AutoFillMode = AutoFillMode.Name,
-                                ID = complete,
-                                AutoCompleteType = label
+                                Mode = AutoFillMode.Name,
+                                Selector = complete,
+                                Name = label
                             }
                         );
                 }
@@ -255,9 +255,9 @@ namespace LorroFen.BrowserExtensions
 
                     autoFillElementListInputPwds.Add(new AutoFillElement
                             {
-                                AutoFillMode = AutoFillMode.Id,
-                                ID = complete,
-                                AutoCompleteType = label
+                                Mode = AutoFillMode.Id,
+                                Selector = complete,
+                                Name = label
                             }
                         );
                 }
@@ -278,9 +278,9 @@ namespace LorroFen.BrowserExtensions
 
                     autoFillElementListInputPwds.Add(new AutoFillElement
                             {
-                                AutoFillMode = AutoFillMode.Class,
-                                ID = console.ToString(),
-                                AutoCompleteType = complete1
+                                Mode = AutoFillMode.Class,
+                                Selector = console.ToString(),
+                                Name = complete1
                             }
                         );
                 }
@@ -357,9 +357,9 @@ namespace LorroFen.BrowserExtensions
 
                     autoFillElementListForms.Add(new AutoFillElement
                             {
-                                AutoFillMode = AutoFillMode.Name,
-                                ID = complete,
-                                AutoCompleteType = label
+                                Mode = AutoFillMode.Name,
+                                Selector = complete,
+                                Name = label
                             }
                         );
                 }
@@ -400,9 +400,9 @@ namespace LorroFen.BrowserExtensions
 
                     autoFillElementListForms.Add(new AutoFillElement
                             {
-                                AutoFillMode = AutoFillMode.Id,
-                                ID = complete,
-                                AutoCompleteType = label
+                                Mode = AutoFillMode.Id,
+                                Selector = complete,
+                                Name = label
                             }
                         );
                 }
@@ -444,9 +444,9 @@ namespace LorroFen.BrowserExtensions
 
                     autoFillElementListForms.Add(new AutoFillElement
                             {
-                                AutoFillMode = AutoFillMode.Class,
-                                ID = console.ToString(),
-                                AutoCompleteType = complete1
+                                Mode = AutoFillMode.Class,
+                                Selector = console.ToString(),
+                                Name = complete1
                             }
                         );
                 }
@@ -501,9 +501,9 @@ namespace LorroFen.BrowserExtensions
 
                     autoFillElementListOthers.Add(new AutoFillElement
                             {
-                                AutoFillMode = AutoFillMode.Name,
-                                ID = complete,
-                                AutoCompleteType = label
+                                Mode = AutoFillMode.Name,
+                                Selector = complete,
+                                Name = label
                             }
                         );
                 }
@@ -543,9 +543,9 @@ namespace LorroFen.BrowserExtensions
 
                     autoFillElementListOthers.Add(new AutoFillElement
                             {
-                                AutoFillMode = AutoFillMode.Id,
-                                ID = complete,
-                                AutoCompleteType = label
+                                Mode = AutoFillMode.Id,
+                                Selector = complete,
+                                Name = label
                             }
                         );
                 }
@@ -586,9 +586,9 @@ namespace LorroFen.BrowserExtensions
 
                     autoFillElementListOthers.Add(new AutoFillElement
                             {
-                                AutoFillMode = AutoFillMode.Class,
-                                ID = console.ToString(),
-                                AutoCompleteType = complete1
+                                Mode = AutoFillMode.Class,
+                                Selector = console.ToString(),
+                                Name = complete1
                             }
                         );
                 }

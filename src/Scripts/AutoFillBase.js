@@ -1,0 +1,2 @@
+// The namespace object that the other auto-fill scripts extend.
+var AutoFill = window.AutoFill || {};

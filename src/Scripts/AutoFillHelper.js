@@ -1,0 +1,28 @@
+// Fills one auto-fill element (Mode, Name, Selector, ReplacementValue, Result) in the page, sets
+// its Result to 1 when the page has it and 0 when not, and returns it.
+AutoFill.fill = function (element) {
+    var target = null;
+    try {
+        target = document.querySelector(element.Selector);
+    } catch (e) {
+        target = null;
+    }
+    element.Result = target ? 1 : 0;
+    if (!target || element.Mode === 'UnselectableLabel') {
+        return element;
+    }
+    if (element.Mode === 'Click') {
+        target.click();
+    } else if (element.Mode === 'Focus') {
+        target.focus();
+    } else {
+        target.value = element.ReplacementValue;
+        var names = ['input', 'change'];
+        for (var i = 0; i < names.length; i++) {
+            var raised = document.createEvent('HTMLEvents');
+            raised.initEvent(names[i], true, true);
+            target.dispatchEvent(raised);
+        }
+    }
+    return element;
+};

@@ -16,7 +16,7 @@ namespace LorroFen.BrowserExtensions.Tests
         [Fact]
         public async Task ServerAnswersAWebSocketRequestAndRefusesConnectionsAfterStop()
         {
-            var port = FreePort();
+            var port = PageServer.FreePort();
             var log = new RoyalLogStoreCompound();
             var server = new BrowserPluginServer(new Sample().Store, log, IPAddress.Loopback, port);
             server.Start();
@@ -50,15 +50,6 @@ namespace LorroFen.BrowserExtensions.Tests
             {
                 Assert.ThrowsAny<SocketException>(() => tcp.Connect(IPAddress.Loopback, port));
             }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

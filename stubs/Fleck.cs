@@ -117,7 +117,13 @@ namespace Fleck
                     this.connections.Add(connection);
                 }
 
-                _ = Task.Run(() => connection.Run(config));
+                _ = Task.Run(() => connection.Run(config)).ContinueWith(run =>
+                {
+                    lock (this.connections)
+                    {
+                        this.connections.Remove(connection);
+                    }
+                });
             }
         }
 

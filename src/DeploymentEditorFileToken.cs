@@ -1,10 +1,10 @@
 using System;
-using System.Reflection;
-using System.Diagnostics;
-using System.Text;
-using System.Security;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Security;
+using System.Text;
 using RoyalDocumentLibrary;
 
 namespace LorroFen.BrowserExtensions

@@ -28,7 +28,7 @@ namespace LorroFen.BrowserExtensions
 
         internal static BrowserPluginCredential GetBrowserCredential(this RoyalCredential credential, bool isLockdownHidePasswordsEnforced)
         {
-            var browserCredential = new BrowserPluginCredential(credential);
+            var browserCredential = credential.GetBrowserCredential();
             browserCredential.LoginInformation = new BrowserPluginLoginInformation(credential, isLockdownHidePasswordsEnforced);
             return browserCredential;
         }

@@ -180,7 +180,6 @@ namespace Fleck
                     if (key == null)
                     {
                         FleckLog.Write(LogLevel.Debug, "Handshake without Sec-WebSocket-Key from " + this.ConnectionInfo.ClientIpAddress);
-                        this.client.Close();
                         return;
                     }
 

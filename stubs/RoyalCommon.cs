@@ -77,7 +77,8 @@ namespace RoyalCommon.Utils
                     error = exception;
                 }
 
-                this.OnDownloadFinished(this.cancelled, this.cancelled ? null : error, this.cancelled ? null : data);
+                var cancelled = this.cancelled;
+                this.OnDownloadFinished(cancelled, cancelled ? null : error, cancelled ? null : data);
             });
         }
 

@@ -238,6 +238,10 @@ namespace LorroFen.BrowserExtensions
         /// </summary>
         private void OnRequestCompleted(IWebSocketConnection socket, RunWorkerCompletedEventArgs completedArgs)
         {
+            // Free this request's slot first, once, before the reply goes out, so that a client's
+            // next request sent in answer to the reply is not dropped.
+            this.activeRequests--;
+
             // Get the response JSON.
             string result = completedArgs.Result as string;
 
@@ -246,8 +250,6 @@ namespace LorroFen.BrowserExtensions
                 result = string.Empty;
 
             string command = string.Empty;
-            // This log call sits outside the try, so if it throws, activeRequests is never
-            // decremented.
             this.log.AddLogEntry(string.Format("Server has finished executing command '{2}' for client '{0}:{1}'.", socket.ConnectionInfo.ClientIpAddress, socket.ConnectionInfo.ClientPort, command), RoyalLogEntry.Severities.VERBOSE, BrowserPluginServer.LogSource, "", null);
 
             // Now, send the result through and return.
@@ -260,11 +262,6 @@ namespace LorroFen.BrowserExtensions
             catch (Exception exception)
             {
                 this.log.AddLogEntry(string.Format("Message server error while replying to client '{0}:{1}'.", socket.ConnectionInfo.ClientIpAddress, socket.ConnectionInfo.ClientPort), RoyalLogEntry.Severities.ERROR, BrowserPluginServer.LogSource, string.Empty, exception);
-            }
-            finally
-            {
-                // No matter what, we decrement our counter of active requests on the way out.
-                this.activeRequests--;
             }
         }
     }

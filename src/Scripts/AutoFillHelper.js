@@ -1,5 +1,6 @@
 // Fills one auto-fill element (Mode, Name, Selector, ReplacementValue, Result) in the page, sets
-// its Result to 1 when the page has it and 0 when not, and returns it.
+// its Result to 1 when the page has it and 0 when not, and returns it. An element in Click mode,
+// or with no replacement value (an old click mapping), is clicked.
 AutoFill.fill = function (element) {
     var target = null;
     try {
@@ -11,10 +12,10 @@ AutoFill.fill = function (element) {
     if (!target || element.Mode === 'UnselectableLabel') {
         return element;
     }
-    if (element.Mode === 'Click') {
-        target.click();
-    } else if (element.Mode === 'Focus') {
+    if (element.Mode === 'Focus') {
         target.focus();
+    } else if (element.Mode === 'Click' || !element.ReplacementValue) {
+        target.click();
     } else {
         target.value = element.ReplacementValue;
         var names = ['input', 'change'];

@@ -40,6 +40,11 @@ namespace LorroFen.BrowserExtensions
         private int activeRequests;
 
         /// <summary>
+        /// guards <see cref="activeRequests"/>, which connection threads and worker threads change at once
+        /// </summary>
+        private readonly object activeRequestsLock = new object();
+
+        /// <summary>
         /// Value for <see cref="MaxConcurrentRequests"/>.
         /// </summary>
         private int maxConcurrentRequests;
@@ -190,18 +195,21 @@ namespace LorroFen.BrowserExtensions
             {
                 this.log.AddLogEntry(string.Format("Plugin websocket disconnected from host '{0}:{1}'.", socket.ConnectionInfo.ClientIpAddress, socket.ConnectionInfo.ClientPort), RoyalLogEntry.Severities.INFORMATION, BrowserPluginServer.LogSource, "", null);
             };
-            // activeRequests is read and incremented here without a lock, while OnRequestCompleted
-            // decrements it on completion. Messages over the limit are dropped with no reply to
-            // the client.
+            // activeRequests is checked and incremented here under a lock, which OnRequestCompleted
+            // also takes to decrement it on completion. Messages over the limit are dropped with no
+            // reply to the client.
             socket.OnMessage = (newMessage) =>
             {
-                // Ignore empty messages, and messages that arrive while we are already at the maximum number of concurrent requests.
-                if (string.IsNullOrEmpty(newMessage) || this.activeRequests >= this.MaxConcurrentRequests)
-                    return;
-                // Each increment must be matched by exactly one decrement in OnRequestCompleted.
-                // If a message passes this point but its worker never completes, that slot stays
-                // taken permanently.
-                this.activeRequests++;
+                lock (this.activeRequestsLock)
+                {
+                    // Ignore empty messages, and messages that arrive while we are already at the maximum number of concurrent requests.
+                    if (string.IsNullOrEmpty(newMessage) || this.activeRequests >= this.MaxConcurrentRequests)
+                        return;
+                    // Each increment must be matched by exactly one decrement in OnRequestCompleted.
+                    // If a message passes this point but its worker never completes, that slot stays
+                    // taken permanently.
+                    this.activeRequests++;
+                }
 
                 // The command is never filled in, so the log line always shows empty quotes for
                 // it.
@@ -217,7 +225,7 @@ namespace LorroFen.BrowserExtensions
                     this.commandProcessor.ExecuteCommand(newMessage, result => workArgs.Result = result);
                 };
                 // Completion fires on a worker-pool thread here, because the server has no
-                // synchronization context. If DoWork threw, reading Result rethrows that error.
+                // synchronization context. If DoWork threw, its error is in Error and Result is not read.
                 worker.RunWorkerCompleted += (sender, completedArgs) => this.OnRequestCompleted(socket, completedArgs);
                 worker.RunWorkerAsync();
             };
@@ -240,10 +248,13 @@ namespace LorroFen.BrowserExtensions
         {
             // Free this request's slot first, once, before the reply goes out, so that a client's
             // next request sent in answer to the reply is not dropped.
-            this.activeRequests--;
+            lock (this.activeRequestsLock)
+                this.activeRequests--;
 
-            // Get the response JSON.
-            string result = completedArgs.Result as string;
+            // Get the response JSON. A worker that threw has none, and reading Result would rethrow its error.
+            if (completedArgs.Error != null)
+                this.log.AddLogEntry("Error in browser plugin dispatcher.", RoyalLogEntry.Severities.ERROR, BrowserPluginServer.LogSource, string.Empty, completedArgs.Error);
+            string result = completedArgs.Error == null ? completedArgs.Result as string : null;
 
             // Null result should return something.
             if (result == null)

@@ -32,16 +32,19 @@ namespace LorroFen.BrowserExtensions
                     response => {
                         // Parsing runs inside the success handler, where the outer catch no longer
                         // applies. This inner catch is what turns a parse error into an error
-                        // response instead of an unhandled exception.
+                        // response instead of an unhandled exception. The callback is called after
+                        // it, so an error the callback throws is not reported to it again.
+                        List<AutoFillElement> scrapedElements;
                         try
                         {
-                            var scrapedElements = ParseHtmlElements(response.Dom);
-                            callback(new DomScraperResponse(false, scrapedElements));
+                            scrapedElements = ParseHtmlElements(response.Dom);
                         }
                         catch (Exception e)
                         {
                             callback(new DomScraperResponse(true, new Exception("ScrapAsync internal exception: ", e)));
+                            return;
                         }
+                        callback(new DomScraperResponse(false, scrapedElements));
                     }, 
                     response => {
                         // A load failure, for example a timeout or an HTTP error, is wrapped with
@@ -626,7 +629,7 @@ namespace LorroFen.BrowserExtensions
 
         /// <summary>
         /// Applies one fixed replacement to a selector value. Callers pass only values already
-        /// checked as non-empty, so this is never reached with null.
+        /// checked as non-empty, or an empty string for a missing one, so this is never reached with null.
         /// </summary>
         private static string EscapeSelectorValue(string reason)
         {
@@ -640,18 +643,18 @@ namespace LorroFen.BrowserExtensions
         /// </summary>
         private static string GetLabelText(CQ reason)
         {
-            // If the attribute is missing, string.Concat treats the null as empty, so the query
+            // If the attribute is missing, an empty value is escaped instead, so the query
             // still runs with an empty value in the middle.
             var labels = reason.Document.Cq()[string.Concat(
                 BookmarkSiteFileToken.IncreaseReference(1717),
-                reason.Attr(BookmarkSiteFileToken.IncreaseReference(1413)),
+                EscapeSelectorValue(reason.Attr(BookmarkSiteFileToken.IncreaseReference(1413)) ?? string.Empty),
                 BookmarkSiteFileToken.IncreaseReference(1740))];
 
             if (labels.Length == 0)
             {
                 labels = reason.Document.Cq()[string.Concat(
                     BookmarkSiteFileToken.IncreaseReference(1717),
-                    reason.Attr(BookmarkSiteFileToken.IncreaseReference(1377)),
+                    EscapeSelectorValue(reason.Attr(BookmarkSiteFileToken.IncreaseReference(1377)) ?? string.Empty),
                     BookmarkSiteFileToken.IncreaseReference(1740))];
             }
 

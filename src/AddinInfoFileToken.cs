@@ -15,7 +15,7 @@ namespace LorroFen.BrowserExtensions
 			switch (reason)
 			{
 				case 760:
-					return AddinSiteFileToken.DefaultExpireSeconds;
+					return PasswordCacheManager.DefaultExpireSeconds;
 				case 704:
 				case 712:
 				case 716:

@@ -11,7 +11,7 @@ namespace LorroFen.BrowserExtensions
     {
         private bool _encryption;
         private readonly RoyalStore _store;
-        private readonly AddinSiteFileToken _passwordCacheManager = new AddinSiteFileToken();
+        private readonly PasswordCacheManager _passwordCacheManager = new PasswordCacheManager();
 
         public BrowserPluginCommandProcessor(RoyalStore store)
         {
@@ -297,7 +297,7 @@ namespace LorroFen.BrowserExtensions
                 return false;
             }
 
-            IconQueueFileToken cachedPassword = _passwordCacheManager.GetPassword(document);
+            CachedPassword cachedPassword = _passwordCacheManager.GetPassword(document);
             if (cachedPassword == null)
             {
                 return true;

@@ -394,10 +394,10 @@ namespace LorroFen.BrowserExtensions
     internal sealed class FormDesignerFileToken
     {
         /// <summary>
-        /// Unlike its neighbours, this field is typed as another token class and is not readonly.
+        /// Unlike its neighbours, this field is typed as CachedPassword and is not readonly.
         /// It starts as null and can be reassigned from anywhere in the assembly.
         /// </summary>
-        internal static IconQueueFileToken reason;
+        internal static CachedPassword reason;
 
 
     }
@@ -629,23 +629,23 @@ namespace LorroFen.BrowserExtensions
 
     }
 
-    internal sealed class MenuEditorFileToken
+    internal sealed class PasswordCacheWriter
     {
-        protected internal static readonly MenuEditorFileToken reason;
+        protected internal static readonly PasswordCacheWriter reason;
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static void IncreaseReference(Dictionary<Guid, IconQueueFileToken> reason, Guid previousGenerator, IconQueueFileToken childAddress)
+        internal static void SetValue(Dictionary<Guid, CachedPassword> passwords, Guid documentId, CachedPassword entry)
         {
-            reason[previousGenerator] = childAddress;
+            passwords[documentId] = entry;
         }
     }
 
-    internal sealed class MenuEventArgsFileToken
+    internal sealed class LocalClock
     {
-        internal static readonly MenuEventArgsFileToken reason;
+        internal static readonly LocalClock reason;
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static DateTime IncreaseReference()
+        internal static DateTime Now()
         {
             return DateTime.Now;
         }
@@ -740,14 +740,14 @@ namespace LorroFen.BrowserExtensions
         protected internal static readonly MethodServiceFileToken reason;
     }
 
-    internal sealed class MethodStackFileToken
+    internal sealed class TimeSpanSeconds
     {
-        internal static readonly MethodStackFileToken reason;
+        internal static readonly TimeSpanSeconds reason;
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static double IncreaseReference(ref TimeSpan reason)
+        internal static double TotalSeconds(ref TimeSpan timeSpan)
         {
-            return reason.TotalSeconds;
+            return timeSpan.TotalSeconds;
         }
     }
 
@@ -795,14 +795,14 @@ namespace LorroFen.BrowserExtensions
 
     }
 
-    internal sealed class NodeProviderFileToken
+    internal sealed class PasswordCacheLookup
     {
-        protected internal static readonly NodeProviderFileToken reason;
+        protected internal static readonly PasswordCacheLookup reason;
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static bool IncreaseReference(Dictionary<Guid, IconQueueFileToken> reason, Guid previousGenerator, ref IconQueueFileToken childAddress)
+        internal static bool TryGetValue(Dictionary<Guid, CachedPassword> passwords, Guid documentId, ref CachedPassword entry)
         {
-            return reason.TryGetValue(previousGenerator, out childAddress);
+            return passwords.TryGetValue(documentId, out entry);
         }
     }
 
@@ -1409,14 +1409,14 @@ namespace LorroFen.BrowserExtensions
         internal static readonly StubInfoFileToken reason;
     }
 
-    internal sealed class StubResolverFileToken
+    internal sealed class SecureStringConverter
     {
-        internal static readonly StubResolverFileToken reason;
+        internal static readonly SecureStringConverter reason;
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static SecureString IncreaseReference(string reason)
+        internal static SecureString ToSecureString(string password)
         {
-            return reason.ConvertToSecureString();
+            return password.ConvertToSecureString();
         }
     }
 
@@ -1519,14 +1519,14 @@ namespace LorroFen.BrowserExtensions
         protected internal static readonly ToolbarConverterFileToken reason;
     }
 
-    internal sealed class ToolbarLoaderFileToken
+    internal sealed class DocumentIdReader
     {
-        protected internal static readonly ToolbarLoaderFileToken reason;
+        protected internal static readonly DocumentIdReader reason;
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static Guid IncreaseReference(RoyalDocument reason)
+        internal static Guid GetId(RoyalDocument document)
         {
-            return reason.Id;
+            return document.Id;
         }
     }
 

@@ -7,15 +7,15 @@ namespace LorroFen.BrowserExtensions
 	/// <summary>
 	/// Holds one static read-only field of its own type. Tells whether the cache dictionary holds the id.
 	/// </summary>
-	internal sealed class AssistantLoaderFileToken
+	internal sealed class PasswordCacheKeyCheck
 	{
 		[NonSerialized]
-		protected internal static readonly AssistantLoaderFileToken reason;
+		protected internal static readonly PasswordCacheKeyCheck reason;
 
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static bool IncreaseReference(Dictionary<Guid, IconQueueFileToken> reason, Guid previousGenerator)
+		internal static bool ContainsKey(Dictionary<Guid, CachedPassword> passwords, Guid documentId)
 		{
-			return reason.ContainsKey(previousGenerator);
+			return passwords.ContainsKey(documentId);
 		}
 	}
 }

@@ -7,15 +7,15 @@ namespace LorroFen.BrowserExtensions
 	/// <summary>
 	/// Holds one static read-only field of its own type. Removes the id from the cache dictionary.
 	/// </summary>
-	internal sealed class ControlListFileToken
+	internal sealed class PasswordCacheRemover
 	{
 		[NonSerialized]
-		protected internal static readonly ControlListFileToken reason;
+		protected internal static readonly PasswordCacheRemover reason;
 
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static bool IncreaseReference(Dictionary<Guid, IconQueueFileToken> reason, Guid previousGenerator)
+		internal static bool Remove(Dictionary<Guid, CachedPassword> passwords, Guid documentId)
 		{
-			return reason.Remove(previousGenerator);
+			return passwords.Remove(documentId);
 		}
 	}
 }

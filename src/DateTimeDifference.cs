@@ -6,15 +6,15 @@ namespace LorroFen.BrowserExtensions
 	/// <summary>
 	/// Holds one static read-only field of its own type. Returns the time from the second value to the first.
 	/// </summary>
-	internal sealed class AspectInvokerFileToken
+	internal sealed class DateTimeDifference
 	{
 		[NonSerialized]
-		internal static readonly AspectInvokerFileToken reason;
+		internal static readonly DateTimeDifference reason;
 
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static TimeSpan IncreaseReference(ref DateTime reason, DateTime previousGenerator)
+		internal static TimeSpan Subtract(ref DateTime later, DateTime earlier)
 		{
-			return reason - previousGenerator;
+			return later - earlier;
 		}
 	}
 }

@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Security;
 
-internal sealed class AddinSiteFileToken
+internal sealed class PasswordCacheManager
 {
 	/// <summary>
 	/// Default lifetime of a cached password, in seconds: 300 is five minutes.
@@ -15,10 +15,10 @@ internal sealed class AddinSiteFileToken
 	/// Keyed by document id, with at most one entry per document. This Dictionary is not
 	/// synchronized, so concurrent callers need outside locking.
 	/// </summary>
-	private readonly Dictionary<Guid, IconQueueFileToken> passwords = new ();
+	private readonly Dictionary<Guid, CachedPassword> passwords = new ();
 	private int expireAfterSeconds = AddinInfoFileToken.IncreaseReference(760);
 
-	internal AddinSiteFileToken()
+	internal PasswordCacheManager()
 	{
 	}
 	
@@ -54,11 +54,11 @@ internal sealed class AddinSiteFileToken
 	/// The RoyalDocument overloads map the document to its id and delegate to the Guid versions, so
 	/// both forms reach the same entry.
 	/// </summary>
-	internal IconQueueFileToken GetPassword(RoyalDocument document)
+	internal CachedPassword GetPassword(RoyalDocument document)
 	{
 		try
 		{
-			return GetPassword(ToolbarLoaderFileToken.IncreaseReference(document));
+			return GetPassword(DocumentIdReader.GetId(document));
 		}
 		catch (Exception ex)
 		{
@@ -71,12 +71,12 @@ internal sealed class AddinSiteFileToken
 	/// Expiry is lazy. An expired entry is removed only when it is read here, and until then it
 	/// stays in memory.
 	/// </summary>
-	internal IconQueueFileToken GetPassword(Guid documentId)
+	internal CachedPassword GetPassword(Guid documentId)
 	{
-		IconQueueFileToken entry = default;
+		CachedPassword entry = default;
 		try
 		{
-			NodeProviderFileToken.IncreaseReference(passwords, documentId, ref entry);
+			PasswordCacheLookup.TryGetValue(passwords, documentId, ref entry);
 			if (entry != null)
 			{
 				if (IsExpired(entry))
@@ -101,15 +101,15 @@ internal sealed class AddinSiteFileToken
 	/// expired from that many seconds on. Example: with a 300-second limit, an entry cached 300 s
 	/// ago is expired, and one cached 299 s ago is not.
 	/// </summary>
-	internal bool IsExpired(IconQueueFileToken entry)
+	internal bool IsExpired(CachedPassword entry)
 	{
 		TimeSpan elapsed = default;
 		DateTime now = default;
 		try
 		{
-			now = MenuEventArgsFileToken.IncreaseReference();
-			elapsed = AspectInvokerFileToken.IncreaseReference(ref now, entry.CacheTime);
-			return (MethodStackFileToken.IncreaseReference(ref elapsed) >= ExpireAfterSeconds ? 0 : 1) == AddinInfoFileToken.IncreaseReference(756);
+			now = LocalClock.Now();
+			elapsed = DateTimeDifference.Subtract(ref now, entry.CacheTime);
+			return (TimeSpanSeconds.TotalSeconds(ref elapsed) >= ExpireAfterSeconds ? 0 : 1) == AddinInfoFileToken.IncreaseReference(756);
 		}
 		catch (Exception ex)
 		{
@@ -122,7 +122,7 @@ internal sealed class AddinSiteFileToken
 	{
 		try
 		{
-			RemovePassword(ToolbarLoaderFileToken.IncreaseReference(document));
+			RemovePassword(DocumentIdReader.GetId(document));
 		}
 		catch (Exception ex)
 		{
@@ -136,9 +136,9 @@ internal sealed class AddinSiteFileToken
 		try
 		{
 			// The key is checked before removal, so removing an absent id does nothing.
-			if (AssistantLoaderFileToken.IncreaseReference(passwords, documentId))
+			if (PasswordCacheKeyCheck.ContainsKey(passwords, documentId))
 			{
-				ControlListFileToken.IncreaseReference(passwords, documentId);
+				PasswordCacheRemover.Remove(passwords, documentId);
 			}
 		}
 		catch (Exception ex)
@@ -152,7 +152,7 @@ internal sealed class AddinSiteFileToken
 	{
 		try
 		{
-			SetPassword(ToolbarLoaderFileToken.IncreaseReference(document), password);
+			SetPassword(DocumentIdReader.GetId(document), password);
 		}
 		catch (Exception ex)
 		{
@@ -167,7 +167,7 @@ internal sealed class AddinSiteFileToken
 		{
 			// Converts the plain string into a SecureString before caching. The cache itself never
 			// holds the plain string.
-			SetPassword(documentId, StubResolverFileToken.IncreaseReference(password));
+			SetPassword(documentId, SecureStringConverter.ToSecureString(password));
 		}
 		catch (Exception ex)
 		{
@@ -180,7 +180,7 @@ internal sealed class AddinSiteFileToken
 	{
 		try
 		{
-			SetPassword(ToolbarLoaderFileToken.IncreaseReference(document), password);
+			SetPassword(DocumentIdReader.GetId(document), password);
 		}
 		catch (Exception ex)
 		{
@@ -193,13 +193,12 @@ internal sealed class AddinSiteFileToken
 	{
 		try
 		{
-			Guid key = documentId;
-			IconQueueFileToken entry = new ();
+			CachedPassword entry = new ();
 			entry.SecurePassword = password;
 			// Stamps the entry at insertion time. Storing again under the same id restarts the
 			// expiry countdown.
-			entry.CacheTime = MenuEventArgsFileToken.IncreaseReference();
-			SetPassword(key, entry);
+			entry.CacheTime = LocalClock.Now();
+			SetPassword(documentId, entry);
 		}
 		catch (Exception ex)
 		{
@@ -208,13 +207,13 @@ internal sealed class AddinSiteFileToken
 		}
 	}
 
-	internal void SetPassword(Guid documentId, IconQueueFileToken entry)
+	internal void SetPassword(Guid documentId, CachedPassword entry)
 	{
 		try
 		{
 			// Adds or replaces the entry for this id. A previous SecureString is dropped from the
 			// dictionary but not disposed here.
-			MenuEditorFileToken.IncreaseReference(passwords, documentId, entry);
+			PasswordCacheWriter.SetValue(passwords, documentId, entry);
 		}
 		catch (Exception ex)
 		{

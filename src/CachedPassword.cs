@@ -4,10 +4,10 @@ using System.Security;
 namespace LorroFen.BrowserExtensions
 {
     /// <summary>
-    /// A single cache entry: the password and the time it was stored. AddinSiteFileToken computes
+    /// A single cache entry: the password and the time it was stored. PasswordCacheManager computes
     /// expiry from CacheTime.
     /// </summary>
-    internal sealed class IconQueueFileToken
+    internal sealed class CachedPassword
     {
         /// <summary>
         /// Compared against the current time in IsExpired, so it must come from the same clock

@@ -30,7 +30,7 @@ public class AutoFillResult
             }
             catch (Exception exc)
             {
-                OptionsInvokerFileToken.IncreaseReference(exc, this);
+                ExceptionRecorder.Record(exc, this);
                 throw;
             }
         }
@@ -42,7 +42,7 @@ public class AutoFillResult
             }
             catch (Exception exc)
             {
-                OptionsInvokerFileToken.QuoteAspect(exc, this, value);
+                ExceptionRecorder.Record(exc, this, value);
                 throw;
             }
         }
@@ -59,7 +59,7 @@ public class AutoFillResult
             }
             catch (Exception exc)
             {
-                OptionsInvokerFileToken.IncreaseReference(exc, this);
+                ExceptionRecorder.Record(exc, this);
                 throw;
             }
         }
@@ -71,7 +71,7 @@ public class AutoFillResult
             }
             catch (Exception exc)
             {
-                OptionsInvokerFileToken.QuoteAspect(exc, this, value);
+                ExceptionRecorder.Record(exc, this, value);
                 throw;
             }
         }
@@ -138,7 +138,7 @@ public class AutoFillResult
             }
             catch (Exception exc)
             {
-                OptionsInvokerFileToken.BatchBuildTemplate(exc, this, success, hasFirstField, hasSecondField, hasDefaultField,
+                ExceptionRecorder.Record(exc, this, success, hasFirstField, hasSecondField, hasDefaultField,
                     mappings, index, element);
                 throw;
             }
@@ -170,7 +170,7 @@ public class AutoFillResult
         }
         catch (Exception exc)
         {
-            OptionsInvokerFileToken.QuoteAspect(exc, json, result);
+            ExceptionRecorder.Record(exc, json, result);
             throw;
         }
     }

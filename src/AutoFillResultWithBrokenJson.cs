@@ -27,7 +27,7 @@ public class AutoFillResultWithBrokenJson
             }
             catch (Exception exc)
             {
-                OptionsInvokerFileToken.IncreaseReference(exc, this);
+                ExceptionRecorder.Record(exc, this);
                 throw;
             }
         }
@@ -39,7 +39,7 @@ public class AutoFillResultWithBrokenJson
             }
             catch (Exception exc)
             {
-                OptionsInvokerFileToken.QuoteAspect(exc, this, value);
+                ExceptionRecorder.Record(exc, this, value);
                 throw;
             }
         }
@@ -56,7 +56,7 @@ public class AutoFillResultWithBrokenJson
             }
             catch(Exception exc)
             {
-                OptionsInvokerFileToken.IncreaseReference(exc, this);
+                ExceptionRecorder.Record(exc, this);
                 throw;
             }
         }
@@ -68,7 +68,7 @@ public class AutoFillResultWithBrokenJson
             }
             catch(Exception exc)
             {
-                OptionsInvokerFileToken.QuoteAspect(exc, this, value);
+                ExceptionRecorder.Record(exc, this, value);
                 throw;
             }
         }
@@ -95,7 +95,7 @@ public class AutoFillResultWithBrokenJson
         }
         catch (Exception exc)
         {
-            OptionsInvokerFileToken.ListSymbol(exc, json, brokenResult, mappings);
+            ExceptionRecorder.Record(exc, json, brokenResult, mappings);
             throw;
         }
     }

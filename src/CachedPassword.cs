@@ -30,7 +30,7 @@ namespace LorroFen.BrowserExtensions
                 }
                 catch (Exception ex)
                 {
-                    OptionsInvokerFileToken.IncreaseReference(ex, this);
+                    ExceptionRecorder.Record(ex, this);
                     throw;
                 }
             }
@@ -42,7 +42,7 @@ namespace LorroFen.BrowserExtensions
                 }
 				catch (Exception ex)
 				{
-                    OptionsInvokerFileToken.QuoteAspect(ex, this, value);
+                    ExceptionRecorder.Record(ex, this, value);
                     throw;
                 }
             }
@@ -57,7 +57,7 @@ namespace LorroFen.BrowserExtensions
                 }
                 catch (Exception ex)
                 {
-                    OptionsInvokerFileToken.IncreaseReference(ex, this);
+                    ExceptionRecorder.Record(ex, this);
                     throw;
                 }
             }
@@ -69,7 +69,7 @@ namespace LorroFen.BrowserExtensions
                 }
                 catch (Exception ex)
                 {
-                    OptionsInvokerFileToken.QuoteAspect(ex, this, value);
+                    ExceptionRecorder.Record(ex, this, value);
                     throw;
                 }
             }

@@ -146,7 +146,7 @@ internal sealed class MethodDictionaryFileToken
         {
             // Passes the exception together with the local state to the logger, then rethrows, so
             // the caller still sees the original exception.
-            OptionsInvokerFileToken.QuoteAspect(ex, wnd, lParam, classNames, className,
+            ExceptionRecorder.Record(ex, wnd, lParam, classNames, className,
                 candidate, result, classNames, classNames, index);
             throw;
         }
@@ -167,7 +167,7 @@ internal sealed class MethodDictionaryFileToken
         }
         catch (Exception ex)
         {
-            OptionsInvokerFileToken.QuoteAspect(ex, wnd, className);
+            ExceptionRecorder.Record(ex, wnd, className);
             throw;
         }
     }
@@ -188,7 +188,7 @@ internal sealed class MethodDictionaryFileToken
         }
         catch (Exception ex)
         {
-            OptionsInvokerFileToken.IncreaseReference(ex, message);
+            ExceptionRecorder.Record(ex, message);
             throw;
         }
     }
@@ -315,7 +315,7 @@ internal sealed class MethodDictionaryFileToken
         }
         catch (Exception ex)
         {
-            OptionsInvokerFileToken.FreeNetwork(ex, kernelHandle, isDebuggerPresent,
+            ExceptionRecorder.Record(ex, kernelHandle, isDebuggerPresent,
                 processId, processHandle, checkRemoteDebugger,
                 remoteDebuggerPresent, closeHandleFailed, userHandle,
                 enumWindows, result);

@@ -27,7 +27,7 @@ internal sealed class PartitionInvokerFileToken
             }
             catch (Exception ex)
             {
-                OptionsInvokerFileToken.ExitToolbox(ex);
+                ExceptionRecorder.Record(ex);
                 throw;
             }
         }
@@ -44,7 +44,7 @@ internal sealed class PartitionInvokerFileToken
         }
         catch (Exception ex)
         {
-            OptionsInvokerFileToken.IncreaseReference(ex, type);
+            ExceptionRecorder.Record(ex, type);
             throw;
         }
     }
@@ -70,7 +70,7 @@ internal sealed class PartitionInvokerFileToken
         }
         catch (Exception ex)
         {
-            OptionsInvokerFileToken.QuoteAspect(ex, type, useNestedSeparator);
+            ExceptionRecorder.Record(ex, type, useNestedSeparator);
             throw;
         }
     }
@@ -87,7 +87,7 @@ internal sealed class PartitionInvokerFileToken
         }
         catch (Exception ex)
         {
-            OptionsInvokerFileToken.IncreaseReference(ex, field);
+            ExceptionRecorder.Record(ex, field);
             throw;
         }
     }
@@ -160,7 +160,7 @@ internal sealed class PartitionInvokerFileToken
         }
         catch (Exception ex)
         {
-            OptionsInvokerFileToken.ExitToolbox(ex, method, builder, genericArguments, genericIndex,
+            ExceptionRecorder.Record(ex, method, builder, genericArguments, genericIndex,
                 parameters, parameterIndex, parameterTypeName);
             throw;
         }

@@ -32,7 +32,7 @@ internal sealed class PasswordCacheManager
 			}
 			catch (Exception ex)
 			{
-				OptionsInvokerFileToken.IncreaseReference(ex, this);
+				ExceptionRecorder.Record(ex, this);
 				throw;
 			}
 		}
@@ -44,7 +44,7 @@ internal sealed class PasswordCacheManager
 			}
 			catch (Exception ex)
 			{
-				OptionsInvokerFileToken.QuoteAspect(ex, this, value);
+				ExceptionRecorder.Record(ex, this, value);
 				throw;
 			}
 		}
@@ -62,7 +62,7 @@ internal sealed class PasswordCacheManager
 		}
 		catch (Exception ex)
 		{
-			OptionsInvokerFileToken.QuoteAspect(ex, this, document);
+			ExceptionRecorder.Record(ex, this, document);
 			throw;
 		}
 	}
@@ -91,7 +91,7 @@ internal sealed class PasswordCacheManager
 		}
 		catch (Exception ex)
 		{
-			OptionsInvokerFileToken.ListSymbol(ex, this, documentId, entry);
+			ExceptionRecorder.Record(ex, this, documentId, entry);
 			throw;
 		}
 	}
@@ -113,7 +113,7 @@ internal sealed class PasswordCacheManager
 		}
 		catch (Exception ex)
 		{
-			OptionsInvokerFileToken.Reduce(ex, this, entry, elapsed, now);
+			ExceptionRecorder.Record(ex, this, entry, elapsed, now);
 			throw;
 		}
 	}
@@ -126,7 +126,7 @@ internal sealed class PasswordCacheManager
 		}
 		catch (Exception ex)
 		{
-			OptionsInvokerFileToken.QuoteAspect(ex, this, document);
+			ExceptionRecorder.Record(ex, this, document);
 			throw;
 		}
 	}
@@ -143,7 +143,7 @@ internal sealed class PasswordCacheManager
 		}
 		catch (Exception ex)
 		{
-			OptionsInvokerFileToken.QuoteAspect(ex, this, documentId);
+			ExceptionRecorder.Record(ex, this, documentId);
 			throw;
 		}
 	}
@@ -156,7 +156,7 @@ internal sealed class PasswordCacheManager
 		}
 		catch (Exception ex)
 		{
-			OptionsInvokerFileToken.ListSymbol(ex, this, document, password);
+			ExceptionRecorder.Record(ex, this, document, password);
 			throw;
 		}
 	}
@@ -171,7 +171,7 @@ internal sealed class PasswordCacheManager
 		}
 		catch (Exception ex)
 		{
-			OptionsInvokerFileToken.ListSymbol(ex, this, documentId, password);
+			ExceptionRecorder.Record(ex, this, documentId, password);
 			throw;
 		}
 	}
@@ -184,7 +184,7 @@ internal sealed class PasswordCacheManager
 		}
 		catch (Exception ex)
 		{
-			OptionsInvokerFileToken.ListSymbol(ex, this, document, password);
+			ExceptionRecorder.Record(ex, this, document, password);
 			throw;
 		}
 	}
@@ -202,7 +202,7 @@ internal sealed class PasswordCacheManager
 		}
 		catch (Exception ex)
 		{
-			OptionsInvokerFileToken.ListSymbol(ex, this, documentId, password);
+			ExceptionRecorder.Record(ex, this, documentId, password);
 			throw;
 		}
 	}
@@ -217,7 +217,7 @@ internal sealed class PasswordCacheManager
 		}
 		catch (Exception ex)
 		{
-			OptionsInvokerFileToken.ListSymbol(ex, this, documentId, entry);
+			ExceptionRecorder.Record(ex, this, documentId, entry);
 			throw;
 		}
 	}

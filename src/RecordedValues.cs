@@ -7,9 +7,9 @@ namespace LorroFen.BrowserExtensions
 	/// <summary>
 	/// Holds a writable static dictionary keyed by StackFrame, which is null until it is assigned.
 	/// </summary>
-	internal sealed class BookmarkScopeFileToken
+	internal sealed class RecordedValues
 	{
 		[NonSerialized]
-		internal static Dictionary<StackFrame, object[]> reason;
+		internal static Dictionary<StackFrame, object[]> ByFrame;
 	}
 }

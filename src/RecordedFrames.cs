@@ -7,9 +7,9 @@ namespace LorroFen.BrowserExtensions
 	/// <summary>
 	/// Holds a writable static list of StackFrame, which is null until it is assigned.
 	/// </summary>
-	internal sealed class ContextEventArgsFileToken
+	internal sealed class RecordedFrames
 	{
 		[NonSerialized]
-		internal static List<StackFrame> reason;
+		internal static List<StackFrame> All;
 	}
 }

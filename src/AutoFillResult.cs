@@ -93,40 +93,40 @@ public class AutoFillResult
             AutoFillElement element = default;
             try
             {
-                success = AddinInfoFileToken.IncreaseReference(704) != 0;
+                success = HiddenNumbers.Get(704) != 0;
                 if (AutoFillMappings == null
-                    || (int)GroupScopeFileToken.IncreaseReference(AutoFillMappings) < AddinInfoFileToken.IncreaseReference(708))
+                    || (int)GroupScopeFileToken.IncreaseReference(AutoFillMappings) < HiddenNumbers.Get(708))
                 {
                     return success;
                 }
 
-                hasFirstField = AddinInfoFileToken.IncreaseReference(712) != 0;
-                hasSecondField = AddinInfoFileToken.IncreaseReference(716) != 0;
-                hasDefaultField = AddinInfoFileToken.IncreaseReference(720) != 0;
+                hasFirstField = HiddenNumbers.Get(712) != 0;
+                hasSecondField = HiddenNumbers.Get(716) != 0;
+                hasDefaultField = HiddenNumbers.Get(720) != 0;
                 
                 mappings = AutoFillMappings;
-                for (index = AddinInfoFileToken.IncreaseReference(724);
+                for (index = HiddenNumbers.Get(724);
                      index < (int)GroupScopeFileToken.IncreaseReference(mappings);
-                     index += AddinInfoFileToken.IncreaseReference(752))
+                     index += HiddenNumbers.Get(752))
                 {
                     element = mappings[index];
                     // For elements of the matching kind, the inner checks set the first or second
                     // flag by subtype. Any other element counts toward the default flag only when
                     // its subtype value is 0.
-                    if ((int)AssemblyStackFileToken.IncreaseReference(element) == AddinInfoFileToken.IncreaseReference(728))
+                    if ((int)AssemblyStackFileToken.IncreaseReference(element) == HiddenNumbers.Get(728))
                     {
-                        if ((int)TextFileProviderFileToken.ListSymbol(element) == AddinInfoFileToken.IncreaseReference(732))
+                        if ((int)TextFileProviderFileToken.ListSymbol(element) == HiddenNumbers.Get(732))
                         {
-                            hasFirstField = AddinInfoFileToken.IncreaseReference(736) != 0;
+                            hasFirstField = HiddenNumbers.Get(736) != 0;
                         } 
-                        else if ((int)TextFileProviderFileToken.ListSymbol(element) == AddinInfoFileToken.IncreaseReference(740))
+                        else if ((int)TextFileProviderFileToken.ListSymbol(element) == HiddenNumbers.Get(740))
                         {
-                            hasSecondField = AddinInfoFileToken.IncreaseReference(744) != 0;
+                            hasSecondField = HiddenNumbers.Get(744) != 0;
                         }
                     }
                     else if ((int)TextFileProviderFileToken.ListSymbol(element) == 0)
                     {
-                        hasDefaultField = AddinInfoFileToken.IncreaseReference(748) != 0;
+                        hasDefaultField = HiddenNumbers.Get(748) != 0;
                     }
                 }
 

@@ -86,11 +86,11 @@ namespace LorroFen.BrowserExtensions
             var autoFillElementListOthers = new List<AutoFillElement>();
 
             // First pass. Some input types are skipped below before an entry is built.
-            foreach (var element in dom[BookmarkSiteFileToken.IncreaseReference(1322)])
+            foreach (var element in dom[HiddenStrings.Get(1322)])
             {
                 var cqDomElement = element.Cq();
                 var id = element.Id;
-                var type = cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1333));
+                var type = cqDomElement.Attr(HiddenStrings.Get(1333));
 
                 // Id is normalised to a non-null string before ToLower, which would otherwise
                 // throw on an element with no id.
@@ -112,9 +112,9 @@ namespace LorroFen.BrowserExtensions
                     type = type.ToLower();
                 }
 
-                if (type == BookmarkSiteFileToken.IncreaseReference(1342) ||
-                    type == BookmarkSiteFileToken.IncreaseReference(1355) ||
-                    type == BookmarkSiteFileToken.IncreaseReference(1366))
+                if (type == HiddenStrings.Get(1342) ||
+                    type == HiddenStrings.Get(1355) ||
+                    type == HiddenStrings.Get(1366))
                 {
                     // Elements of these types produce no entry in this bucket.
                     continue;
@@ -123,9 +123,9 @@ namespace LorroFen.BrowserExtensions
                 // Precedence is name, then id attribute, then classes. An element with none of
                 // these is dropped silently. Only the first matching rule produces an entry, so
                 // each element appears at most once per pass.
-                if (!string.IsNullOrEmpty(cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1377))))
+                if (!string.IsNullOrEmpty(cqDomElement.Attr(HiddenStrings.Get(1377))))
                 {
-                    var name = cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1377));
+                    var name = cqDomElement.Attr(HiddenStrings.Get(1377));
                     var label = GetLabelText(cqDomElement);
                     if (string.IsNullOrEmpty(label))
                     {
@@ -137,7 +137,7 @@ namespace LorroFen.BrowserExtensions
                     // In name mode the key combines the lowercased id with the escaped name. The
                     // escaped name is also what the autofill side has to match against.
                     var complete = string.Format(
-                        BookmarkSiteFileToken.IncreaseReference(1386),
+                        HiddenStrings.Get(1386),
                         id,
                         EscapeSelectorValue(name)
                     );
@@ -150,11 +150,11 @@ namespace LorroFen.BrowserExtensions
                             }
                         );
                 }
-                else if (!string.IsNullOrEmpty(cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1413))))
+                else if (!string.IsNullOrEmpty(cqDomElement.Attr(HiddenStrings.Get(1413))))
                 {
                     // This branch is reached only when name is empty, so the key identifies the
                     // element by its id attribute alone.
-                    var elementId = cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1413));
+                    var elementId = cqDomElement.Attr(HiddenStrings.Get(1413));
                     var label = GetLabelText(cqDomElement);
                     if (string.IsNullOrEmpty(label))
                     {
@@ -164,7 +164,7 @@ namespace LorroFen.BrowserExtensions
                     // The id attribute is read unchanged here, so it keeps its original case,
                     // unlike the lowercased id above.
                     var complete = string.Format(
-                        BookmarkSiteFileToken.IncreaseReference(1418),
+                        HiddenStrings.Get(1418),
                         EscapeSelectorValue(elementId)
                     );
 
@@ -185,7 +185,7 @@ namespace LorroFen.BrowserExtensions
 
                     foreach (var className in element.Classes)
                     {
-                        console.Append(string.Concat(BookmarkSiteFileToken.IncreaseReference(1427), className));
+                        console.Append(string.Concat(HiddenStrings.Get(1427), className));
                     }
 
                     var complete1 = GetLabelText(cqDomElement);
@@ -208,7 +208,7 @@ namespace LorroFen.BrowserExtensions
 
             // Second pass. It follows the same name, id, class rules as the first, but has no type
             // filter and fills its own bucket.
-            foreach (var element in dom[BookmarkSiteFileToken.IncreaseReference(1430)])
+            foreach (var element in dom[HiddenStrings.Get(1430)])
             {
                 var cqDomElement = element.Cq();
                 var id = element.Id;
@@ -219,9 +219,9 @@ namespace LorroFen.BrowserExtensions
                 }
                 id = id.ToLower();
 
-                if (!string.IsNullOrEmpty(cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1377))))
+                if (!string.IsNullOrEmpty(cqDomElement.Attr(HiddenStrings.Get(1377))))
                 {
-                    var name = cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1377));
+                    var name = cqDomElement.Attr(HiddenStrings.Get(1377));
                     var label = GetLabelText(cqDomElement);
                     if (string.IsNullOrEmpty(label))
                     {
@@ -229,7 +229,7 @@ namespace LorroFen.BrowserExtensions
                     }
 
                     var complete = string.Format(
-                        BookmarkSiteFileToken.IncreaseReference(1386),
+                        HiddenStrings.Get(1386),
                         id,
                         EscapeSelectorValue(name)
                     );
@@ -242,9 +242,9 @@ namespace LorroFen.BrowserExtensions
                             }
                         );
                 }
-                else if (!string.IsNullOrEmpty(cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1413))))
+                else if (!string.IsNullOrEmpty(cqDomElement.Attr(HiddenStrings.Get(1413))))
                 {
-                    var elementId = cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1413));
+                    var elementId = cqDomElement.Attr(HiddenStrings.Get(1413));
                     var label = GetLabelText(cqDomElement);
                     if (string.IsNullOrEmpty(label))
                     {
@@ -252,7 +252,7 @@ namespace LorroFen.BrowserExtensions
                     }
 
                     var complete = string.Format(
-                        BookmarkSiteFileToken.IncreaseReference(1418),
+                        HiddenStrings.Get(1418),
                         EscapeSelectorValue(elementId)
                     );
 
@@ -270,7 +270,7 @@ namespace LorroFen.BrowserExtensions
 
                     foreach (var className in element.Classes)
                     {
-                        console.Append(string.Concat(BookmarkSiteFileToken.IncreaseReference(1427), className));
+                        console.Append(string.Concat(HiddenStrings.Get(1427), className));
                     }
 
                     var complete1 = GetLabelText(cqDomElement);
@@ -291,11 +291,11 @@ namespace LorroFen.BrowserExtensions
 
             // Third pass. Its labels come from the element's own text or value, not from
             // GetLabelText.
-            foreach (var element in dom[BookmarkSiteFileToken.IncreaseReference(1443)])
+            foreach (var element in dom[HiddenStrings.Get(1443)])
             {
                 var cqDomElement = element.Cq();
                 var id = element.Id;
-                var type = cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1333));
+                var type = cqDomElement.Attr(HiddenStrings.Get(1333));
 
                 if (id == null)
                 {
@@ -313,14 +313,14 @@ namespace LorroFen.BrowserExtensions
                 }
 
                 // Only this one type is excluded in this pass.
-                if (type == BookmarkSiteFileToken.IncreaseReference(1355))
+                if (type == HiddenStrings.Get(1355))
                 {
                     continue;
                 }
 
-                if (!string.IsNullOrEmpty(cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1377))))
+                if (!string.IsNullOrEmpty(cqDomElement.Attr(HiddenStrings.Get(1377))))
                 {
-                    var name = cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1377));
+                    var name = cqDomElement.Attr(HiddenStrings.Get(1377));
                     // Label order is trimmed inner text, then trimmed value, then the name. Each
                     // step is null-guarded, so whitespace-only text falls through to the next
                     // source.
@@ -353,7 +353,7 @@ namespace LorroFen.BrowserExtensions
                     // The key is built exactly as in the first pass, so entries from every pass
                     // share one key format for each mode.
                     var complete = string.Format(
-                        BookmarkSiteFileToken.IncreaseReference(1386),
+                        HiddenStrings.Get(1386),
                         id,
                         EscapeSelectorValue(name)
                     );
@@ -366,9 +366,9 @@ namespace LorroFen.BrowserExtensions
                             }
                         );
                 }
-                else if (!string.IsNullOrEmpty(cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1413))))
+                else if (!string.IsNullOrEmpty(cqDomElement.Attr(HiddenStrings.Get(1413))))
                 {
-                    var elementId = cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1413));
+                    var elementId = cqDomElement.Attr(HiddenStrings.Get(1413));
                     // Same fallback chain as the name branch, but ending at the id attribute.
                     var label = cqDomElement.Text();
                     if (label == null)
@@ -397,7 +397,7 @@ namespace LorroFen.BrowserExtensions
                     }
 
                     var complete = string.Format(
-                        BookmarkSiteFileToken.IncreaseReference(1418),
+                        HiddenStrings.Get(1418),
                         EscapeSelectorValue(elementId)
                     );
 
@@ -415,7 +415,7 @@ namespace LorroFen.BrowserExtensions
 
                     foreach (var className in element.Classes)
                     {
-                        console.Append(string.Concat(BookmarkSiteFileToken.IncreaseReference(1427), className));
+                        console.Append(string.Concat(HiddenStrings.Get(1427), className));
                     }
 
                     // Same text, then value, then class key fallback for the display text.
@@ -456,7 +456,7 @@ namespace LorroFen.BrowserExtensions
             }
 
             // Fourth pass. It uses the same labelling as the third pass and fills the last bucket.
-            foreach (var element in dom[BookmarkSiteFileToken.IncreaseReference(1534)])
+            foreach (var element in dom[HiddenStrings.Get(1534)])
             {
                 var cqDomElement = element.Cq();
                 var id = element.Id;
@@ -467,9 +467,9 @@ namespace LorroFen.BrowserExtensions
                 }
                 id = id.ToLower();
 
-                if (!string.IsNullOrEmpty(cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1377))))
+                if (!string.IsNullOrEmpty(cqDomElement.Attr(HiddenStrings.Get(1377))))
                 {
-                    var name = cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1377));
+                    var name = cqDomElement.Attr(HiddenStrings.Get(1377));
                     var label = cqDomElement.Text();
                     if (label == null)
                     {
@@ -497,7 +497,7 @@ namespace LorroFen.BrowserExtensions
                     }
 
                     var complete = string.Format(
-                        BookmarkSiteFileToken.IncreaseReference(1386),
+                        HiddenStrings.Get(1386),
                         id,
                         EscapeSelectorValue(name)
                     );
@@ -510,9 +510,9 @@ namespace LorroFen.BrowserExtensions
                             }
                         );
                 }
-                else if (!string.IsNullOrEmpty(cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1413))))
+                else if (!string.IsNullOrEmpty(cqDomElement.Attr(HiddenStrings.Get(1413))))
                 {
-                    var elementId = cqDomElement.Attr(BookmarkSiteFileToken.IncreaseReference(1413));
+                    var elementId = cqDomElement.Attr(HiddenStrings.Get(1413));
                     var label = cqDomElement.Text();
                     if (label == null)
                     {
@@ -540,7 +540,7 @@ namespace LorroFen.BrowserExtensions
                     }
 
                     var complete = string.Format(
-                        BookmarkSiteFileToken.IncreaseReference(1418),
+                        HiddenStrings.Get(1418),
                         EscapeSelectorValue(elementId)
                     );
 
@@ -558,7 +558,7 @@ namespace LorroFen.BrowserExtensions
 
                     foreach (var className in element.Classes)
                     {
-                        console.Append(string.Concat(BookmarkSiteFileToken.IncreaseReference(1427), className));
+                        console.Append(string.Concat(HiddenStrings.Get(1427), className));
                     }
 
                     var complete1 = cqDomElement.Text();
@@ -602,25 +602,25 @@ namespace LorroFen.BrowserExtensions
             // third, then fourth pass.
             if (autoFillElementListInputTxts.Count > 0)
             {
-                autoFillElements.Add(new AutoFillElement(BookmarkSiteFileToken.IncreaseReference(1537)));
+                autoFillElements.Add(new AutoFillElement(HiddenStrings.Get(1537)));
                 autoFillElements.AddRange(autoFillElementListInputTxts);
             }
             
             if (autoFillElementListInputPwds.Count > 0)
             {
-                autoFillElements.Add(new AutoFillElement(BookmarkSiteFileToken.IncreaseReference(1566)));
+                autoFillElements.Add(new AutoFillElement(HiddenStrings.Get(1566)));
                 autoFillElements.AddRange(autoFillElementListInputPwds);
             }
             
             if (autoFillElementListForms.Count > 0)
             {
-                autoFillElements.Add(new AutoFillElement(BookmarkSiteFileToken.IncreaseReference(1587)));
+                autoFillElements.Add(new AutoFillElement(HiddenStrings.Get(1587)));
                 autoFillElements.AddRange(autoFillElementListForms);
             }
 
             if (autoFillElementListOthers.Count > 0)
             {
-                autoFillElements.Add(new AutoFillElement(BookmarkSiteFileToken.IncreaseReference(1602)));
+                autoFillElements.Add(new AutoFillElement(HiddenStrings.Get(1602)));
                 autoFillElements.AddRange(autoFillElementListOthers);
             }
             
@@ -633,7 +633,7 @@ namespace LorroFen.BrowserExtensions
         /// </summary>
         private static string EscapeSelectorValue(string reason)
         {
-            return reason.Replace(BookmarkSiteFileToken.IncreaseReference(1649), BookmarkSiteFileToken.IncreaseReference(1710));
+            return reason.Replace(HiddenStrings.Get(1649), HiddenStrings.Get(1710));
         }
         
         /// <summary>
@@ -646,23 +646,23 @@ namespace LorroFen.BrowserExtensions
             // If the attribute is missing, an empty value is escaped instead, so the query
             // still runs with an empty value in the middle.
             var labels = reason.Document.Cq()[string.Concat(
-                BookmarkSiteFileToken.IncreaseReference(1717),
-                EscapeSelectorValue(reason.Attr(BookmarkSiteFileToken.IncreaseReference(1413)) ?? string.Empty),
-                BookmarkSiteFileToken.IncreaseReference(1740))];
+                HiddenStrings.Get(1717),
+                EscapeSelectorValue(reason.Attr(HiddenStrings.Get(1413)) ?? string.Empty),
+                HiddenStrings.Get(1740))];
 
             if (labels.Length == 0)
             {
                 labels = reason.Document.Cq()[string.Concat(
-                    BookmarkSiteFileToken.IncreaseReference(1717),
-                    EscapeSelectorValue(reason.Attr(BookmarkSiteFileToken.IncreaseReference(1377)) ?? string.Empty),
-                    BookmarkSiteFileToken.IncreaseReference(1740))];
+                    HiddenStrings.Get(1717),
+                    EscapeSelectorValue(reason.Attr(HiddenStrings.Get(1377)) ?? string.Empty),
+                    HiddenStrings.Get(1740))];
             }
 
             if (labels.Length == 0)
             {
                 // Closest searches the element itself and its ancestors, so a field nested inside
                 // a matching wrapper still gets text.
-                labels = reason.Closest(BookmarkSiteFileToken.IncreaseReference(1745));
+                labels = reason.Closest(HiddenStrings.Get(1745));
             }
             
             if (labels.Length > 0)

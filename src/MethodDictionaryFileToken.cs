@@ -13,7 +13,7 @@ internal sealed class MethodDictionaryFileToken
 {
     /// <summary>
     /// Access right passed to OpenProcess when querying this process; the call in
-    /// IsDebuggerAttached gets its rights from AddinInfoFileToken.
+    /// IsDebuggerAttached gets its rights from HiddenNumbers.
     /// </summary>
     internal const uint PROCESS_QUERY_INFORMATION = 0x0400;
     internal const uint PROCESS_DUP_HANDLE = 0x0040;
@@ -118,29 +118,29 @@ internal sealed class MethodDictionaryFileToken
         int index = default;
         try
         {
-            classNames = ProcessResolverFileToken.IncreaseReference(AddinInfoFileToken.IncreaseReference(816));
+            classNames = ProcessResolverFileToken.IncreaseReference(HiddenNumbers.Get(816));
             // Overwrites one entry of the fetched name list, so the list must be long enough for
             // that index.
-            classNames[AddinInfoFileToken.IncreaseReference(820)] = BookmarkSiteFileToken.IncreaseReference(2323);
+            classNames[HiddenNumbers.Get(820)] = HiddenStrings.Get(2323);
             className = GetClassName(wnd);
-            for (index = AddinInfoFileToken.IncreaseReference(824);
+            for (index = HiddenNumbers.Get(824);
                  index < (int)AssistantStackFileToken.IncreaseReference(classNames);
-                 index += AddinInfoFileToken.IncreaseReference(840))
+                 index += HiddenNumbers.Get(840))
             {
                 candidate = classNames[index];
                 // The third argument selects the comparison mode, and a result of 0 means the
                 // names compare equal.
-                if (IconManagerFileToken.IncreaseReference(className, candidate, AddinInfoFileToken.IncreaseReference(828) != 0) == 0)
+                if (IconManagerFileToken.IncreaseReference(className, candidate, HiddenNumbers.Get(828) != 0) == 0)
                 {
                     // Records the hit in the shared static field, because the callback has no
                     // other way to report back to IsDebuggerAttached.
-                    debuggerWindowFound = AddinInfoFileToken.IncreaseReference(832) != 0;
-                    result = AddinInfoFileToken.IncreaseReference(836);
+                    debuggerWindowFound = HiddenNumbers.Get(832) != 0;
+                    result = HiddenNumbers.Get(836);
                     return result;
                 }
             }
 
-            return AddinInfoFileToken.IncreaseReference(844);
+            return HiddenNumbers.Get(844);
         }
         catch (Exception ex)
         {
@@ -161,7 +161,7 @@ internal sealed class MethodDictionaryFileToken
         StringBuilder className = default;
         try
         {
-            className = CommandTableFileToken.IncreaseReference(AddinInfoFileToken.IncreaseReference(848));
+            className = CommandTableFileToken.IncreaseReference(HiddenNumbers.Get(848));
             GetClassName(wnd, className, PageProviderFileToken.IncreaseReference(className));
             return SymbolLoaderFileToken.IncreaseReference(className);
         }
@@ -182,8 +182,8 @@ internal sealed class MethodDictionaryFileToken
         {
             if (IsDebuggerAttached())
             {
-                message = BookmarkSiteFileToken.IncreaseReference(2338);
-                throw DialogTableFileToken.IncreaseReference(CommandOptionsFileToken.IncreaseReference(BookmarkSiteFileToken.IncreaseReference(2355), message));
+                message = HiddenStrings.Get(2338);
+                throw DialogTableFileToken.IncreaseReference(CommandOptionsFileToken.IncreaseReference(HiddenStrings.Get(2355), message));
             }
         }
         catch (Exception ex)
@@ -218,25 +218,25 @@ internal sealed class MethodDictionaryFileToken
                 // This guard short-circuits every check below it.
                 if (NodeTokenFileToken.IncreaseReference())
                 {
-                    result = AddinInfoFileToken.IncreaseReference(852) != 0;
+                    result = HiddenNumbers.Get(852) != 0;
                     return result;
                 }
 
-                kernelHandle = LoadLibrary(BookmarkSiteFileToken.IncreaseReference(2482));
-                isDebuggerPresent = GetIsDebuggerPresent(kernelHandle, BookmarkSiteFileToken.IncreaseReference(2507));
+                kernelHandle = LoadLibrary(HiddenStrings.Get(2482));
+                isDebuggerPresent = GetIsDebuggerPresent(kernelHandle, HiddenStrings.Get(2507));
                 // The export may be missing, giving a null delegate; that check is then skipped,
                 // not treated as a hit.
                 if (isDebuggerPresent != null)
                 {
                     if (isDebuggerPresent() != 0)
                     {
-                        result = AddinInfoFileToken.IncreaseReference(856) != 0;
+                        result = HiddenNumbers.Get(856) != 0;
                         return result;
                     }
                 }
 
                 processId = GetCurrentProcessId();
-                processHandle = OpenProcess((uint)AddinInfoFileToken.IncreaseReference(860), AddinInfoFileToken.IncreaseReference(864), processId);
+                processHandle = OpenProcess((uint)HiddenNumbers.Get(860), HiddenNumbers.Get(864), processId);
 
                 // The remote check needs a valid handle to this process; a failed OpenProcess
                 // skips it.
@@ -244,15 +244,15 @@ internal sealed class MethodDictionaryFileToken
                 {
                     try
                     {
-                        checkRemoteDebugger = GetCheckRemoteDebuggerPresent(kernelHandle, BookmarkSiteFileToken.IncreaseReference(2542));
+                        checkRemoteDebugger = GetCheckRemoteDebuggerPresent(kernelHandle, HiddenStrings.Get(2542));
                         if (checkRemoteDebugger != null)
                         {
-                            remoteDebuggerPresent = AddinInfoFileToken.IncreaseReference(868);
+                            remoteDebuggerPresent = HiddenNumbers.Get(868);
                             // Both the call's success and the out flag must be nonzero. A failed
                             // call leaves the flag at its preset value and does not count.
                             if (checkRemoteDebugger(processHandle, ref remoteDebuggerPresent) != 0 && remoteDebuggerPresent != 0)
                             {
-                                result = AddinInfoFileToken.IncreaseReference(872) != 0;
+                                result = HiddenNumbers.Get(872) != 0;
                                 return result;
                             }
                         }
@@ -266,19 +266,19 @@ internal sealed class MethodDictionaryFileToken
 
                 // Probes how CloseHandle behaves when given the handle value below. The check
                 // fires only if that call throws, which sets the flag in the catch block.
-                closeHandleFailed = AddinInfoFileToken.IncreaseReference(876) != 0;
+                closeHandleFailed = HiddenNumbers.Get(876) != 0;
                 try
                 {
-                    CloseHandle(new IntPtr(AddinInfoFileToken.IncreaseReference(880)));
+                    CloseHandle(new IntPtr(HiddenNumbers.Get(880)));
                 }
                 catch
                 {
-                    closeHandleFailed = AddinInfoFileToken.IncreaseReference(884) != 0;
+                    closeHandleFailed = HiddenNumbers.Get(884) != 0;
                 }
 
                 if (closeHandleFailed)
                 {
-                    result = AddinInfoFileToken.IncreaseReference(888) != 0;
+                    result = HiddenNumbers.Get(888) != 0;
                     return result;
                 }
 
@@ -286,18 +286,18 @@ internal sealed class MethodDictionaryFileToken
                 {
                     // The window scan is wrapped in its own try block, so a failure here only
                     // skips this last check.
-                    userHandle = LoadLibrary(BookmarkSiteFileToken.IncreaseReference(2595));
-                    enumWindows = GetEnumWindows(userHandle, BookmarkSiteFileToken.IncreaseReference(2616));
+                    userHandle = LoadLibrary(HiddenStrings.Get(2595));
+                    enumWindows = GetEnumWindows(userHandle, HiddenStrings.Get(2616));
 
                     if (enumWindows != null)
                     {
                         // Resets the shared flag before enumerating, so a match left over from an
                         // earlier call cannot leak into this result.
-                        debuggerWindowFound = AddinInfoFileToken.IncreaseReference(892) != 0;
+                        debuggerWindowFound = HiddenNumbers.Get(892) != 0;
                         enumWindows(new Win32Callback(EnumWindowCallback), IntPtr.Zero);
                         if (debuggerWindowFound)
                         {
-                            result = AddinInfoFileToken.IncreaseReference(896) != 0;
+                            result = HiddenNumbers.Get(896) != 0;
                             return result;
                         }
                     }
@@ -311,7 +311,7 @@ internal sealed class MethodDictionaryFileToken
             }
 
             // Reached when no check fired, or when any check threw inside the swallowing catch.
-            return AddinInfoFileToken.IncreaseReference(900) != 0;
+            return HiddenNumbers.Get(900) != 0;
         }
         catch (Exception ex)
         {

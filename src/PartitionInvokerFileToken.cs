@@ -14,7 +14,7 @@ internal sealed class PartitionInvokerFileToken
 
     static PartitionInvokerFileToken()
     {
-        enabled = AddinInfoFileToken.IncreaseReference(2852) != 0;
+        enabled = HiddenNumbers.Get(2852) != 0;
     }
 
     public static bool Enabled
@@ -40,7 +40,7 @@ internal sealed class PartitionInvokerFileToken
     {
         try
         {
-            return GetFullName(type, AddinInfoFileToken.IncreaseReference(2816) != 0);
+            return GetFullName(type, HiddenNumbers.Get(2816) != 0);
         }
         catch (Exception ex)
         {
@@ -61,12 +61,12 @@ internal sealed class PartitionInvokerFileToken
             if (QueueResolverFileToken.IncreaseReference(type) != null)
             {
                 return StreamServiceFileToken.IncreaseReference(GetFullName(QueueResolverFileToken.IncreaseReference(type), useNestedSeparator),
-                    useNestedSeparator ? BookmarkSiteFileToken.IncreaseReference(7784) : BookmarkSiteFileToken.IncreaseReference(1427),
+                    useNestedSeparator ? HiddenStrings.Get(7784) : HiddenStrings.Get(1427),
                     TemplateTreeFileToken.IncreaseReference(type));
             }
             
             return StreamServiceFileToken.IncreaseReference(ToolbarOptionsFileToken.IncreaseReference(type),
-                BookmarkSiteFileToken.IncreaseReference(1427), TemplateTreeFileToken.IncreaseReference(type));
+                HiddenStrings.Get(1427), TemplateTreeFileToken.IncreaseReference(type));
         }
         catch (Exception ex)
         {
@@ -82,8 +82,8 @@ internal sealed class PartitionInvokerFileToken
     {
         try
         {
-            return StreamServiceFileToken.IncreaseReference(GetFullName(QueueResolverFileToken.IncreaseReference(field), AddinInfoFileToken.IncreaseReference(2820) != 0),
-                BookmarkSiteFileToken.IncreaseReference(1427), TemplateTreeFileToken.IncreaseReference(field));
+            return StreamServiceFileToken.IncreaseReference(GetFullName(QueueResolverFileToken.IncreaseReference(field), HiddenNumbers.Get(2820) != 0),
+                HiddenStrings.Get(1427), TemplateTreeFileToken.IncreaseReference(field));
         }
         catch (Exception ex)
         {
@@ -107,41 +107,41 @@ internal sealed class PartitionInvokerFileToken
         try
         {
             builder = DeploymentDictionaryFileToken.IncreaseReference();
-            BitmapLayoutFileToken.IncreaseReference(builder, GetFullName(QueueResolverFileToken.IncreaseReference(method), AddinInfoFileToken.IncreaseReference(2824) != 0));
-            BitmapLayoutFileToken.IncreaseReference(builder, BookmarkSiteFileToken.IncreaseReference(1427));
+            BitmapLayoutFileToken.IncreaseReference(builder, GetFullName(QueueResolverFileToken.IncreaseReference(method), HiddenNumbers.Get(2824) != 0));
+            BitmapLayoutFileToken.IncreaseReference(builder, HiddenStrings.Get(1427));
             BitmapLayoutFileToken.IncreaseReference(builder, TemplateTreeFileToken.IncreaseReference(method));
             if (LineDictionaryFileToken.IncreaseReference(method))
             {
                 genericArguments = ActionStreamFileToken.IncreaseReference(method);
-                BitmapLayoutFileToken.IncreaseReference(builder, BookmarkSiteFileToken.IncreaseReference(6220));
-                for (genericIndex = AddinInfoFileToken.IncreaseReference(2828);
+                BitmapLayoutFileToken.IncreaseReference(builder, HiddenStrings.Get(6220));
+                for (genericIndex = HiddenNumbers.Get(2828);
                      genericIndex < (int)StoreServiceFileToken.IncreaseReference(genericArguments);
-                     genericIndex += AddinInfoFileToken.IncreaseReference(2836)) 
+                     genericIndex += HiddenNumbers.Get(2836)) 
                 {
-                    if (genericIndex > AddinInfoFileToken.IncreaseReference(2832))
+                    if (genericIndex > HiddenNumbers.Get(2832))
                     {
-                        BitmapLayoutFileToken.IncreaseReference(builder, BookmarkSiteFileToken.IncreaseReference(6271));
+                        BitmapLayoutFileToken.IncreaseReference(builder, HiddenStrings.Get(6271));
                     }
                     
                     BitmapLayoutFileToken.IncreaseReference(builder, TemplateTreeFileToken.IncreaseReference(genericArguments[genericIndex]));
                 }
                 
-                BitmapLayoutFileToken.IncreaseReference(builder, BookmarkSiteFileToken.IncreaseReference(6223));
+                BitmapLayoutFileToken.IncreaseReference(builder, HiddenStrings.Get(6223));
             }
 
-            BitmapLayoutFileToken.IncreaseReference(builder, BookmarkSiteFileToken.IncreaseReference(6277));
+            BitmapLayoutFileToken.IncreaseReference(builder, HiddenStrings.Get(6277));
             parameters = QueueInfoFileToken.IncreaseReference(method);
-            for (parameterIndex = AddinInfoFileToken.IncreaseReference(2840);
+            for (parameterIndex = HiddenNumbers.Get(2840);
                  parameterIndex < (int)BookmarkTokenFileToken.IncreaseReference(parameters);
-                 parameterIndex += AddinInfoFileToken.IncreaseReference(2848))
+                 parameterIndex += HiddenNumbers.Get(2848))
             {
-                if (parameterIndex > AddinInfoFileToken.IncreaseReference(2844))
+                if (parameterIndex > HiddenNumbers.Get(2844))
                 {
-                    BitmapLayoutFileToken.IncreaseReference(builder, BookmarkSiteFileToken.IncreaseReference(7787));
+                    BitmapLayoutFileToken.IncreaseReference(builder, HiddenStrings.Get(7787));
                 }
                 
                 // This placeholder is kept when the parameter type is null.
-                parameterTypeName = BookmarkSiteFileToken.IncreaseReference(7792);
+                parameterTypeName = HiddenStrings.Get(7792);
 
                 if (DomainStreamFileToken.IncreaseReference(parameters[parameterIndex]) != null)
                 {
@@ -151,11 +151,11 @@ internal sealed class PartitionInvokerFileToken
                 // Each parameter appears as its type name joined to its parameter name by a
                 // separator.
                 BitmapLayoutFileToken.IncreaseReference(builder, StreamServiceFileToken.IncreaseReference(parameterTypeName,
-                    BookmarkSiteFileToken.IncreaseReference(6280),
+                    HiddenStrings.Get(6280),
                     XmlFileStreamFileToken.IncreaseReference(parameters[parameterIndex])));
             }
             
-            BitmapLayoutFileToken.IncreaseReference(builder, BookmarkSiteFileToken.IncreaseReference(6283));
+            BitmapLayoutFileToken.IncreaseReference(builder, HiddenStrings.Get(6283));
             return SymbolLoaderFileToken.IncreaseReference(builder);
         }
         catch (Exception ex)

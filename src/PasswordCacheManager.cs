@@ -16,7 +16,7 @@ internal sealed class PasswordCacheManager
 	/// synchronized, so concurrent callers need outside locking.
 	/// </summary>
 	private readonly Dictionary<Guid, CachedPassword> passwords = new ();
-	private int expireAfterSeconds = AddinInfoFileToken.IncreaseReference(760);
+	private int expireAfterSeconds = HiddenNumbers.Get(760);
 
 	internal PasswordCacheManager()
 	{
@@ -109,7 +109,7 @@ internal sealed class PasswordCacheManager
 		{
 			now = LocalClock.Now();
 			elapsed = DateTimeDifference.Subtract(ref now, entry.CacheTime);
-			return (TimeSpanSeconds.TotalSeconds(ref elapsed) >= ExpireAfterSeconds ? 0 : 1) == AddinInfoFileToken.IncreaseReference(756);
+			return (TimeSpanSeconds.TotalSeconds(ref elapsed) >= ExpireAfterSeconds ? 0 : 1) == HiddenNumbers.Get(756);
 		}
 		catch (Exception ex)
 		{

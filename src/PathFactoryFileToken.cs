@@ -15,21 +15,21 @@ namespace LorroFen.BrowserExtensions
         }
         /// <summary>
         /// All of these fields are set once, when the type is first accessed, from
-        /// BookmarkSiteFileToken.IncreaseReference.
+        /// HiddenStrings.Get.
         /// </summary>
-        internal static string reason = BookmarkSiteFileToken.IncreaseReference(3447);
-        internal static string previousGenerator = BookmarkSiteFileToken.IncreaseReference(3579);
-        internal static string childAddress = BookmarkSiteFileToken.IncreaseReference(3648);
-        internal static string container = BookmarkSiteFileToken.IncreaseReference(3930);
-        internal static string parentFilter = BookmarkSiteFileToken.IncreaseReference(3961);
-        internal static string outputHandle = BookmarkSiteFileToken.IncreaseReference(4020);
-        internal static string nameID = BookmarkSiteFileToken.IncreaseReference(4091);
-        internal static string generator = BookmarkSiteFileToken.IncreaseReference(2712);
-        internal static string urlCount = BookmarkSiteFileToken.IncreaseReference(4104);
-        internal static string currentCancel = BookmarkSiteFileToken.IncreaseReference(4115);
-        internal static string sessionID = BookmarkSiteFileToken.IncreaseReference(4178);
-        internal static string previousSession = BookmarkSiteFileToken.IncreaseReference(4251);
-        internal static string messageSet = BookmarkSiteFileToken.IncreaseReference(4260);
-        internal static string syncObjectLength = BookmarkSiteFileToken.IncreaseReference(4321);
+        internal static string reason = HiddenStrings.Get(3447);
+        internal static string previousGenerator = HiddenStrings.Get(3579);
+        internal static string childAddress = HiddenStrings.Get(3648);
+        internal static string container = HiddenStrings.Get(3930);
+        internal static string parentFilter = HiddenStrings.Get(3961);
+        internal static string outputHandle = HiddenStrings.Get(4020);
+        internal static string nameID = HiddenStrings.Get(4091);
+        internal static string generator = HiddenStrings.Get(2712);
+        internal static string urlCount = HiddenStrings.Get(4104);
+        internal static string currentCancel = HiddenStrings.Get(4115);
+        internal static string sessionID = HiddenStrings.Get(4178);
+        internal static string previousSession = HiddenStrings.Get(4251);
+        internal static string messageSet = HiddenStrings.Get(4260);
+        internal static string syncObjectLength = HiddenStrings.Get(4321);
     }
 }

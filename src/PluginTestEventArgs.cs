@@ -37,8 +37,8 @@ namespace LorroFen.BrowserExtensions
         static PluginTestEventArgs()
         {
             // Each flag is read once, in the static constructor. Any non-zero result turns it on.
-            loggingEnabled = AddinInfoFileToken.IncreaseReference(1696) != 0;
-            verboseEnabled = AddinInfoFileToken.IncreaseReference(1700) != 0;
+            loggingEnabled = HiddenNumbers.Get(1696) != 0;
+            verboseEnabled = HiddenNumbers.Get(1700) != 0;
         }
 
         public string Text;

@@ -7,12 +7,12 @@ namespace LorroFen.BrowserExtensions
 	/// Returns the integer constants that the code reads by id. Only the ids on the password cache's
 	/// and AutoFillResult.Success's paths are known; any other id throws.
 	/// </summary>
-	internal sealed class AddinInfoFileToken
+	internal sealed class HiddenNumbers
 	{
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static int IncreaseReference(int reason)
+		internal static int Get(int id)
 		{
-			switch (reason)
+			switch (id)
 			{
 				case 760:
 					return PasswordCacheManager.DefaultExpireSeconds;
@@ -36,7 +36,7 @@ namespace LorroFen.BrowserExtensions
 				case 740:
 					return (int)AutoFillMode.Name;
 				default:
-					throw new ArgumentOutOfRangeException(nameof(reason), reason, "Unknown constant id.");
+					throw new ArgumentOutOfRangeException(nameof(id), id, "Unknown constant id.");
 			}
 		}
 	}

@@ -9,11 +9,8 @@ using System;
 /// </summary>
 public class AutoFillResult
 {
-    private bool AllFieldsFoundToken;
-    /// <summary>
-    /// The field name keeps its spelling; the JSON name comes from the AutoFillMappings property.
-    /// </summary>
-    private AutoFillElement[] AutoFillMapingsToken;
+    private bool allFieldsFound;
+    private AutoFillElement[] autoFillMappings;
 
     public AutoFillResult()
     {
@@ -26,7 +23,7 @@ public class AutoFillResult
         {
             try
             {
-                return AllFieldsFoundToken;
+                return allFieldsFound;
             }
             catch (Exception exc)
             {
@@ -38,7 +35,7 @@ public class AutoFillResult
         {
             try
             {
-                AllFieldsFoundToken = value;
+                allFieldsFound = value;
             }
             catch (Exception exc)
             {
@@ -55,7 +52,7 @@ public class AutoFillResult
         {
             try
             {
-                return AutoFillMapingsToken;
+                return autoFillMappings;
             }
             catch (Exception exc)
             {
@@ -67,7 +64,7 @@ public class AutoFillResult
         {
             try
             {
-                AutoFillMapingsToken = value;
+                autoFillMappings = value;
             }
             catch (Exception exc)
             {
@@ -95,7 +92,7 @@ public class AutoFillResult
             {
                 success = HiddenNumbers.Get(704) != 0;
                 if (AutoFillMappings == null
-                    || (int)GroupScopeFileToken.IncreaseReference(AutoFillMappings) < HiddenNumbers.Get(708))
+                    || (int)AutoFillElementCount.Length(AutoFillMappings) < HiddenNumbers.Get(708))
                 {
                     return success;
                 }
@@ -106,25 +103,25 @@ public class AutoFillResult
                 
                 mappings = AutoFillMappings;
                 for (index = HiddenNumbers.Get(724);
-                     index < (int)GroupScopeFileToken.IncreaseReference(mappings);
+                     index < (int)AutoFillElementCount.Length(mappings);
                      index += HiddenNumbers.Get(752))
                 {
                     element = mappings[index];
                     // For elements of the matching kind, the inner checks set the first or second
                     // flag by subtype. Any other element counts toward the default flag only when
                     // its subtype value is 0.
-                    if ((int)AssemblyStackFileToken.IncreaseReference(element) == HiddenNumbers.Get(728))
+                    if ((int)AutoFillElementResult.Get(element) == HiddenNumbers.Get(728))
                     {
-                        if ((int)TextFileProviderFileToken.ListSymbol(element) == HiddenNumbers.Get(732))
+                        if ((int)AutoFillElementMode.Get(element) == HiddenNumbers.Get(732))
                         {
                             hasFirstField = HiddenNumbers.Get(736) != 0;
                         } 
-                        else if ((int)TextFileProviderFileToken.ListSymbol(element) == HiddenNumbers.Get(740))
+                        else if ((int)AutoFillElementMode.Get(element) == HiddenNumbers.Get(740))
                         {
                             hasSecondField = HiddenNumbers.Get(744) != 0;
                         }
                     }
-                    else if ((int)TextFileProviderFileToken.ListSymbol(element) == 0)
+                    else if ((int)AutoFillElementMode.Get(element) == 0)
                     {
                         hasDefaultField = HiddenNumbers.Get(748) != 0;
                     }

@@ -9,8 +9,8 @@ using System;
 /// </summary>
 public class AutoFillResultWithBrokenJson
 {
-    private bool AllFieldsFoundToken;
-    private string AutoFillMapingsToken;
+    private bool allFieldsFound;
+    private string autoFillMappings;
 
     public AutoFillResultWithBrokenJson()
     {
@@ -23,7 +23,7 @@ public class AutoFillResultWithBrokenJson
         {
             try
             {
-                return AllFieldsFoundToken;
+                return allFieldsFound;
             }
             catch (Exception exc)
             {
@@ -35,7 +35,7 @@ public class AutoFillResultWithBrokenJson
         {
             try
             {
-                AllFieldsFoundToken = value;
+                allFieldsFound = value;
             }
             catch (Exception exc)
             {
@@ -52,7 +52,7 @@ public class AutoFillResultWithBrokenJson
         {
             try
             {
-                return AutoFillMapingsToken;
+                return autoFillMappings;
             }
             catch(Exception exc)
             {
@@ -64,7 +64,7 @@ public class AutoFillResultWithBrokenJson
         {
             try
             {
-                AutoFillMapingsToken = value;
+                autoFillMappings = value;
             }
             catch(Exception exc)
             {

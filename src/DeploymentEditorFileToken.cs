@@ -1497,15 +1497,15 @@ namespace LorroFen.BrowserExtensions
         internal static readonly TextFileHelperFileToken reason;
     }
 
-    internal sealed class TextFileProviderFileToken
+    internal sealed class AutoFillElementMode
     {
-        internal static readonly TextFileProviderFileToken reason;
-        protected internal static readonly TextFileProviderFileToken previousGenerator;
+        internal static readonly AutoFillElementMode reason;
+        protected internal static readonly AutoFillElementMode previousGenerator;
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static AutoFillMode ListSymbol(AutoFillElement reason)
+        internal static AutoFillMode Get(AutoFillElement element)
         {
-            return reason.Mode;
+            return element.Mode;
         }
     }
 

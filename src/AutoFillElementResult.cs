@@ -6,15 +6,15 @@ namespace LorroFen.BrowserExtensions
 	/// <summary>
 	/// Holds one static read-only field of its own type. Returns the element's result.
 	/// </summary>
-	internal sealed class AssemblyStackFileToken
+	internal sealed class AutoFillElementResult
 	{
 		[NonSerialized]
-		protected internal static readonly AssemblyStackFileToken reason;
+		protected internal static readonly AutoFillElementResult reason;
 
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static AutoFillResultStates IncreaseReference(AutoFillElement reason)
+		internal static AutoFillResultStates Get(AutoFillElement element)
 		{
-			return reason.Result;
+			return element.Result;
 		}
 	}
 }

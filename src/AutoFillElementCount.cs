@@ -6,12 +6,12 @@ namespace LorroFen.BrowserExtensions
 	/// <summary>
 	/// Returns the element count as nuint. A null array throws NullReferenceException.
 	/// </summary>
-	internal sealed class GroupScopeFileToken
+	internal sealed class AutoFillElementCount
 	{
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static nuint IncreaseReference(AutoFillElement[] reason)
+		internal static nuint Length(AutoFillElement[] elements)
 		{
-			return (uint)reason.Length;
+			return (uint)elements.Length;
 		}
 	}
 }

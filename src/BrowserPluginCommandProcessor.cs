@@ -130,7 +130,7 @@ namespace LorroFen.BrowserExtensions
             }
 
             RoyalDocument document = credential.Document;
-            string credentialJson = JsonConvert.SerializeObject(credential.GetBrowserCredential(ToolboxHelper.HashPassword(document)), Formatting.None);
+            string credentialJson = JsonConvert.SerializeObject(credential.GetBrowserCredential(ToolboxHelper.IsLockdownHidePasswordsEnforced(document)), Formatting.None);
             Guid documentId = document.Id;
             string encryptedCredential = Encrypt(credentialJson, documentId.ToString());
             response.ResponseData = encryptedCredential;

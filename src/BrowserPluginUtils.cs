@@ -61,7 +61,7 @@ namespace LorroFen.BrowserExtensions
             // in the delay format.
             if (delayInMilliseconds > 0)
             {
-                result = string.Format(Localization.Replace, result, delayInMilliseconds);
+                result = string.Format(Localization.AutoFillDelayFormat, result, delayInMilliseconds);
             }
 
             return result;

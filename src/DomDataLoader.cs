@@ -28,7 +28,7 @@ namespace LorroFen.BrowserExtensions
             this.dataLoader = new ManagedHttpDataLoader();
             // An empty subscriber keeps DownloadFinished non-null, so it can be raised without a
             // null check.
-            this.DownloadFinished += (sender, canc, er, data) => { };
+            this.DownloadFinished += (sender, isCancelled, error, data) => { };
 
             this.Url = url;
             this.UserAgent = USERAGENT_CSQUERY;
@@ -108,11 +108,11 @@ namespace LorroFen.BrowserExtensions
 
             // A Cancel call on this object counts as cancelled even if the underlying loader
             // reported success, so listeners never get page text after Cancel.
-            var canc = this.cancelled || cancelled;
+            var isCancelled = this.cancelled || cancelled;
             string dataString = string.Empty;
             // Text is decoded only for a successful, uncancelled download; otherwise listeners get
             // an empty string with the flag or error.
-            if (!canc && error == null)
+            if (!isCancelled && error == null)
             {
                 try
                 {
@@ -126,7 +126,7 @@ namespace LorroFen.BrowserExtensions
                 }
             }
 
-            this.DownloadFinished(this, canc, error, dataString);
+            this.DownloadFinished(this, isCancelled, error, dataString);
         }
 
         public void Cancel()

@@ -631,9 +631,9 @@ namespace LorroFen.BrowserExtensions
         /// Applies one fixed replacement to a selector value. Callers pass only values already
         /// checked as non-empty, or an empty string for a missing one, so this is never reached with null.
         /// </summary>
-        private static string EscapeSelectorValue(string reason)
+        private static string EscapeSelectorValue(string value)
         {
-            return reason.Replace(HiddenStrings.Get(1649), HiddenStrings.Get(1710));
+            return value.Replace(HiddenStrings.Get(1649), HiddenStrings.Get(1710));
         }
         
         /// <summary>
@@ -641,20 +641,20 @@ namespace LorroFen.BrowserExtensions
         /// matched on the name, then the nearest enclosing element that matches a fixed selector.
         /// It returns the trimmed text, or an empty string when none is found.
         /// </summary>
-        private static string GetLabelText(CQ reason)
+        private static string GetLabelText(CQ element)
         {
             // If the attribute is missing, an empty value is escaped instead, so the query
             // still runs with an empty value in the middle.
-            var labels = reason.Document.Cq()[string.Concat(
+            var labels = element.Document.Cq()[string.Concat(
                 HiddenStrings.Get(1717),
-                EscapeSelectorValue(reason.Attr(HiddenStrings.Get(1413)) ?? string.Empty),
+                EscapeSelectorValue(element.Attr(HiddenStrings.Get(1413)) ?? string.Empty),
                 HiddenStrings.Get(1740))];
 
             if (labels.Length == 0)
             {
-                labels = reason.Document.Cq()[string.Concat(
+                labels = element.Document.Cq()[string.Concat(
                     HiddenStrings.Get(1717),
-                    EscapeSelectorValue(reason.Attr(HiddenStrings.Get(1377)) ?? string.Empty),
+                    EscapeSelectorValue(element.Attr(HiddenStrings.Get(1377)) ?? string.Empty),
                     HiddenStrings.Get(1740))];
             }
 
@@ -662,7 +662,7 @@ namespace LorroFen.BrowserExtensions
             {
                 // Closest searches the element itself and its ancestors, so a field nested inside
                 // a matching wrapper still gets text.
-                labels = reason.Closest(HiddenStrings.Get(1745));
+                labels = element.Closest(HiddenStrings.Get(1745));
             }
             
             if (labels.Length > 0)

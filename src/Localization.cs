@@ -28,7 +28,7 @@ namespace LorroFen.BrowserExtensions
         /// <summary>
         /// {0} is the execution call, {1} the delay in milliseconds.
         /// </summary>
-        internal const string Replace = "window.setTimeout(function () {{ {0} }}, {1});";
+        internal const string AutoFillDelayFormat = "window.setTimeout(function () {{ {0} }}, {1});";
 
         internal static readonly char[] HashCharAsArray = { '#' };
         internal const string OldAutoFillMappingFirstMarker = "fill";

@@ -11,7 +11,7 @@ namespace LorroFen.BrowserExtensions
         /// <summary>
         /// Whether the document's resolver instruction asks for passwords to be hidden.
         /// </summary>
-        internal static bool HashPassword(RoyalDocument document)
+        internal static bool IsLockdownHidePasswordsEnforced(RoyalDocument document)
         {
             return document.GetResolverInstruction().HasFlag(TokenResolverInstruction.ApplyHidePropertiesLockdown);
         }

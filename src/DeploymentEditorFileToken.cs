@@ -237,14 +237,14 @@ namespace LorroFen.BrowserExtensions
 
     }
 
-    internal sealed class DomainStreamFileToken
+    internal sealed class ParameterTypeReader
     {
-        protected internal static readonly DomainStreamFileToken reason;
+        protected internal static readonly ParameterTypeReader reason;
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static Type IncreaseReference(ParameterInfo reason)
+        internal static Type Get(ParameterInfo parameter)
         {
-            return reason.ParameterType;
+            return parameter.ParameterType;
         }
     }
 
@@ -587,14 +587,14 @@ namespace LorroFen.BrowserExtensions
 
     }
 
-    internal sealed class LineDictionaryFileToken
+    internal sealed class GenericMethodCheck
     {
-        protected internal static readonly LineDictionaryFileToken reason;
+        protected internal static readonly GenericMethodCheck reason;
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static bool IncreaseReference(MethodBase reason)
+        internal static bool IsGenericMethod(MethodBase method)
         {
-            return reason.IsGenericMethod;
+            return method.IsGenericMethod;
         }
     }
 
@@ -1098,25 +1098,25 @@ namespace LorroFen.BrowserExtensions
 
     }
 
-    internal sealed class QueueInfoFileToken
+    internal sealed class ParameterListReader
     {
-        protected internal static readonly QueueInfoFileToken reason;
+        protected internal static readonly ParameterListReader reason;
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static ParameterInfo[] IncreaseReference(MethodBase reason)
+        internal static ParameterInfo[] Get(MethodBase method)
         {
-            return reason.GetParameters();
+            return method.GetParameters();
         }
     }
 
-    internal sealed class QueueResolverFileToken
+    internal sealed class DeclaringTypeReader
     {
-        protected internal static readonly QueueResolverFileToken reason;
+        protected internal static readonly DeclaringTypeReader reason;
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static Type IncreaseReference(MemberInfo reason)
+        internal static Type Get(MemberInfo member)
         {
-            return reason.DeclaringType;
+            return member.DeclaringType;
         }
     }
 
@@ -1368,14 +1368,14 @@ namespace LorroFen.BrowserExtensions
         internal static readonly StreamProviderFileToken reason;
     }
 
-    internal sealed class StreamServiceFileToken
+    internal sealed class StringConcatenation
     {
-        internal static readonly StreamServiceFileToken reason;
+        internal static readonly StringConcatenation reason;
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static string IncreaseReference(string reason, string previousGenerator, string childAddress)
+        internal static string Concat(string first, string second, string third)
         {
-            return string.Concat(reason, previousGenerator, childAddress);
+            return string.Concat(first, second, third);
         }
     }
 
@@ -1435,14 +1435,14 @@ namespace LorroFen.BrowserExtensions
     /// </summary>
     internal delegate void SymbolInvokerFileToken(Object sender, PluginTestEventArgs e);
 
-    internal sealed class SymbolLoaderFileToken
+    internal sealed class StringBuilderTextReader
     {
-        protected internal static readonly SymbolLoaderFileToken reason;
+        protected internal static readonly StringBuilderTextReader reason;
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static string IncreaseReference(StringBuilder reason)
+        internal static string Get(StringBuilder builder)
         {
-            return reason.ToString();
+            return builder.ToString();
         }
     }
 
@@ -1481,14 +1481,14 @@ namespace LorroFen.BrowserExtensions
         internal static readonly TemplateTableFileToken reason;
     }
 
-    internal sealed class TemplateTreeFileToken
+    internal sealed class MemberNameReader
     {
-        protected internal static readonly TemplateTreeFileToken reason;
+        protected internal static readonly MemberNameReader reason;
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static string IncreaseReference(MemberInfo reason)
+        internal static string Get(MemberInfo member)
         {
-            return reason.Name;
+            return member.Name;
         }
     }
 
@@ -1530,14 +1530,14 @@ namespace LorroFen.BrowserExtensions
         }
     }
 
-    internal sealed class ToolbarOptionsFileToken
+    internal sealed class NamespaceReader
     {
-        protected internal static readonly ToolbarOptionsFileToken reason;
+        protected internal static readonly NamespaceReader reason;
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static string IncreaseReference(Type reason)
+        internal static string Get(Type type)
         {
-            return reason.Namespace;
+            return type.Namespace;
         }
     }
 
@@ -1718,14 +1718,14 @@ namespace LorroFen.BrowserExtensions
         protected internal static readonly XmlFileStackFileToken reason;
     }
 
-    internal sealed class XmlFileStreamFileToken
+    internal sealed class ParameterNameReader
     {
-        protected internal static readonly XmlFileStreamFileToken reason;
+        protected internal static readonly ParameterNameReader reason;
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        internal static string IncreaseReference(ParameterInfo reason)
+        internal static string Get(ParameterInfo parameter)
         {
-            return reason.Name;
+            return parameter.Name;
         }
     }
 

@@ -103,7 +103,7 @@ namespace LorroFen.BrowserExtensions
 						// The stub takes exactly the constructor's parameters, with no receiver
 						// slot, because Newobj creates the object.
 						ParameterInfo[] parameters = constructorInfo.GetParameters();
-						int num = (int)BookmarkTokenFileToken.IncreaseReference(parameters);
+						int num = (int)ParameterArrayLength.Length(parameters);
 						Type[] array2 = ProjectDictionaryFileToken.IncreaseReference(num);
 						for (int j = 0; j < num; j++)
 						{

@@ -126,7 +126,7 @@ namespace LorroFen.BrowserExtensions
 					else
 					{
 						ParameterInfo[] parameters = methodInfo.GetParameters();
-						int num = checked((int)BookmarkTokenFileToken.IncreaseReference(parameters) + 1);
+						int num = checked((int)ParameterArrayLength.Length(parameters) + 1);
 						Type[] array2 = ProjectDictionaryFileToken.IncreaseReference(num);
 						bool isValueType = methodInfo.DeclaringType.IsValueType;
 						// A value-type receiver must be passed by reference, so the call acts on

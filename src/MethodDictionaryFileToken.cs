@@ -163,7 +163,7 @@ internal sealed class MethodDictionaryFileToken
         {
             className = CommandTableFileToken.IncreaseReference(HiddenNumbers.Get(848));
             GetClassName(wnd, className, PageProviderFileToken.IncreaseReference(className));
-            return SymbolLoaderFileToken.IncreaseReference(className);
+            return StringBuilderTextReader.Get(className);
         }
         catch (Exception ex)
         {

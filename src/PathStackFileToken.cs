@@ -99,7 +99,7 @@ namespace LorroFen.BrowserExtensions
 						// The parameter count is the constructor's count plus one for the by-ref
 						// target. A two-argument constructor, for example, gives a three-parameter
 						// stub.
-						int num = (int)BookmarkTokenFileToken.IncreaseReference(parameters) + 1;
+						int num = (int)ParameterArrayLength.Length(parameters) + 1;
 						Type[] array2 = ProjectDictionaryFileToken.IncreaseReference(num);
 						// Slot 0 is always a by-ref to the declaring type, so the constructor
 						// initializes the caller's value in place.

@@ -6,12 +6,12 @@ namespace LorroFen.BrowserExtensions
 	/// <summary>
 	/// Returns the type array length as nuint. A null array throws NullReferenceException.
 	/// </summary>
-	internal sealed class StoreServiceFileToken
+	internal sealed class TypeArrayLength
 	{
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static nuint IncreaseReference(Type[] reason)
+		internal static nuint Length(Type[] types)
 		{
-			return (uint)reason.Length;
+			return (uint)types.Length;
 		}
 	}
 }

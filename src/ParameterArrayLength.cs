@@ -7,12 +7,12 @@ namespace LorroFen.BrowserExtensions
 	/// <summary>
 	/// Returns the parameter count as nuint. A null array throws NullReferenceException.
 	/// </summary>
-	internal sealed class BookmarkTokenFileToken
+	internal sealed class ParameterArrayLength
 	{
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static nuint IncreaseReference(ParameterInfo[] reason)
+		internal static nuint Length(ParameterInfo[] parameters)
 		{
-			return (uint)reason.Length;
+			return (uint)parameters.Length;
 		}
 	}
 }

@@ -7,15 +7,15 @@ namespace LorroFen.BrowserExtensions
 	/// <summary>
 	/// Holds one static read-only field of its own type. Appends the text to the builder.
 	/// </summary>
-	internal sealed class BitmapLayoutFileToken
+	internal sealed class StringBuilderAppender
 	{
 		[NonSerialized]
-		protected internal static readonly BitmapLayoutFileToken reason;
+		protected internal static readonly StringBuilderAppender reason;
 
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static StringBuilder IncreaseReference(StringBuilder reason, string previousGenerator)
+		internal static StringBuilder Append(StringBuilder builder, string text)
 		{
-			return reason.Append(previousGenerator);
+			return builder.Append(text);
 		}
 	}
 }

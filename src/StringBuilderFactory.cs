@@ -7,13 +7,13 @@ namespace LorroFen.BrowserExtensions
 	/// <summary>
 	/// Holds one static read-only field of its own type. Returns a new StringBuilder.
 	/// </summary>
-	internal sealed class DeploymentDictionaryFileToken
+	internal sealed class StringBuilderFactory
 	{
 		[NonSerialized]
-		internal static readonly DeploymentDictionaryFileToken reason;
+		internal static readonly StringBuilderFactory reason;
 
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static StringBuilder IncreaseReference()
+		internal static StringBuilder Create()
 		{
 			return new StringBuilder();
 		}

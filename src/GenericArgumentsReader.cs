@@ -7,15 +7,15 @@ namespace LorroFen.BrowserExtensions
 	/// <summary>
 	/// Holds one static read-only field of its own type. Returns the method's generic arguments.
 	/// </summary>
-	internal sealed class ActionStreamFileToken
+	internal sealed class GenericArgumentsReader
 	{
 		[NonSerialized]
-		protected internal static readonly ActionStreamFileToken reason;
+		protected internal static readonly GenericArgumentsReader reason;
 
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static Type[] IncreaseReference(MethodBase reason)
+		internal static Type[] Get(MethodBase method)
 		{
-			return reason.GetGenericArguments();
+			return method.GetGenericArguments();
 		}
 	}
 }

@@ -5,14 +5,14 @@ using System.Reflection;
 using System.Text;
 
 // ReSharper disable InconsistentNaming
-internal sealed class PartitionInvokerFileToken
+internal sealed class MemberNameFormatter
 {
     /// <summary>
     /// Set once in the static constructor and never changed in the code shown.
     /// </summary>
     internal static bool enabled;
 
-    static PartitionInvokerFileToken()
+    static MemberNameFormatter()
     {
         enabled = HiddenNumbers.Get(2852) != 0;
     }
@@ -58,15 +58,15 @@ internal sealed class PartitionInvokerFileToken
     {
         try
         {
-            if (QueueResolverFileToken.IncreaseReference(type) != null)
+            if (DeclaringTypeReader.Get(type) != null)
             {
-                return StreamServiceFileToken.IncreaseReference(GetFullName(QueueResolverFileToken.IncreaseReference(type), useNestedSeparator),
+                return StringConcatenation.Concat(GetFullName(DeclaringTypeReader.Get(type), useNestedSeparator),
                     useNestedSeparator ? HiddenStrings.Get(7784) : HiddenStrings.Get(1427),
-                    TemplateTreeFileToken.IncreaseReference(type));
+                    MemberNameReader.Get(type));
             }
             
-            return StreamServiceFileToken.IncreaseReference(ToolbarOptionsFileToken.IncreaseReference(type),
-                HiddenStrings.Get(1427), TemplateTreeFileToken.IncreaseReference(type));
+            return StringConcatenation.Concat(NamespaceReader.Get(type),
+                HiddenStrings.Get(1427), MemberNameReader.Get(type));
         }
         catch (Exception ex)
         {
@@ -82,8 +82,8 @@ internal sealed class PartitionInvokerFileToken
     {
         try
         {
-            return StreamServiceFileToken.IncreaseReference(GetFullName(QueueResolverFileToken.IncreaseReference(field), HiddenNumbers.Get(2820) != 0),
-                HiddenStrings.Get(1427), TemplateTreeFileToken.IncreaseReference(field));
+            return StringConcatenation.Concat(GetFullName(DeclaringTypeReader.Get(field), HiddenNumbers.Get(2820) != 0),
+                HiddenStrings.Get(1427), MemberNameReader.Get(field));
         }
         catch (Exception ex)
         {
@@ -106,57 +106,57 @@ internal sealed class PartitionInvokerFileToken
         string parameterTypeName = default;
         try
         {
-            builder = DeploymentDictionaryFileToken.IncreaseReference();
-            BitmapLayoutFileToken.IncreaseReference(builder, GetFullName(QueueResolverFileToken.IncreaseReference(method), HiddenNumbers.Get(2824) != 0));
-            BitmapLayoutFileToken.IncreaseReference(builder, HiddenStrings.Get(1427));
-            BitmapLayoutFileToken.IncreaseReference(builder, TemplateTreeFileToken.IncreaseReference(method));
-            if (LineDictionaryFileToken.IncreaseReference(method))
+            builder = StringBuilderFactory.Create();
+            StringBuilderAppender.Append(builder, GetFullName(DeclaringTypeReader.Get(method), HiddenNumbers.Get(2824) != 0));
+            StringBuilderAppender.Append(builder, HiddenStrings.Get(1427));
+            StringBuilderAppender.Append(builder, MemberNameReader.Get(method));
+            if (GenericMethodCheck.IsGenericMethod(method))
             {
-                genericArguments = ActionStreamFileToken.IncreaseReference(method);
-                BitmapLayoutFileToken.IncreaseReference(builder, HiddenStrings.Get(6220));
+                genericArguments = GenericArgumentsReader.Get(method);
+                StringBuilderAppender.Append(builder, HiddenStrings.Get(6220));
                 for (genericIndex = HiddenNumbers.Get(2828);
-                     genericIndex < (int)StoreServiceFileToken.IncreaseReference(genericArguments);
+                     genericIndex < (int)TypeArrayLength.Length(genericArguments);
                      genericIndex += HiddenNumbers.Get(2836)) 
                 {
                     if (genericIndex > HiddenNumbers.Get(2832))
                     {
-                        BitmapLayoutFileToken.IncreaseReference(builder, HiddenStrings.Get(6271));
+                        StringBuilderAppender.Append(builder, HiddenStrings.Get(6271));
                     }
                     
-                    BitmapLayoutFileToken.IncreaseReference(builder, TemplateTreeFileToken.IncreaseReference(genericArguments[genericIndex]));
+                    StringBuilderAppender.Append(builder, MemberNameReader.Get(genericArguments[genericIndex]));
                 }
                 
-                BitmapLayoutFileToken.IncreaseReference(builder, HiddenStrings.Get(6223));
+                StringBuilderAppender.Append(builder, HiddenStrings.Get(6223));
             }
 
-            BitmapLayoutFileToken.IncreaseReference(builder, HiddenStrings.Get(6277));
-            parameters = QueueInfoFileToken.IncreaseReference(method);
+            StringBuilderAppender.Append(builder, HiddenStrings.Get(6277));
+            parameters = ParameterListReader.Get(method);
             for (parameterIndex = HiddenNumbers.Get(2840);
-                 parameterIndex < (int)BookmarkTokenFileToken.IncreaseReference(parameters);
+                 parameterIndex < (int)ParameterArrayLength.Length(parameters);
                  parameterIndex += HiddenNumbers.Get(2848))
             {
                 if (parameterIndex > HiddenNumbers.Get(2844))
                 {
-                    BitmapLayoutFileToken.IncreaseReference(builder, HiddenStrings.Get(7787));
+                    StringBuilderAppender.Append(builder, HiddenStrings.Get(7787));
                 }
                 
                 // This placeholder is kept when the parameter type is null.
                 parameterTypeName = HiddenStrings.Get(7792);
 
-                if (DomainStreamFileToken.IncreaseReference(parameters[parameterIndex]) != null)
+                if (ParameterTypeReader.Get(parameters[parameterIndex]) != null)
                 {
-                    parameterTypeName = TemplateTreeFileToken.IncreaseReference(DomainStreamFileToken.IncreaseReference(parameters[parameterIndex]));
+                    parameterTypeName = MemberNameReader.Get(ParameterTypeReader.Get(parameters[parameterIndex]));
                 }
 
                 // Each parameter appears as its type name joined to its parameter name by a
                 // separator.
-                BitmapLayoutFileToken.IncreaseReference(builder, StreamServiceFileToken.IncreaseReference(parameterTypeName,
+                StringBuilderAppender.Append(builder, StringConcatenation.Concat(parameterTypeName,
                     HiddenStrings.Get(6280),
-                    XmlFileStreamFileToken.IncreaseReference(parameters[parameterIndex])));
+                    ParameterNameReader.Get(parameters[parameterIndex])));
             }
             
-            BitmapLayoutFileToken.IncreaseReference(builder, HiddenStrings.Get(6283));
-            return SymbolLoaderFileToken.IncreaseReference(builder);
+            StringBuilderAppender.Append(builder, HiddenStrings.Get(6283));
+            return StringBuilderTextReader.Get(builder);
         }
         catch (Exception ex)
         {

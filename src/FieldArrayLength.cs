@@ -7,12 +7,12 @@ namespace LorroFen.BrowserExtensions
 	/// <summary>
 	/// Returns the array length widened to nuint. A null array throws NullReferenceException.
 	/// </summary>
-	internal sealed class ActivityFactoryFileToken
+	internal sealed class FieldArrayLength
 	{
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static nuint IncreaseReference(FieldInfo[] reason)
+		internal static nuint Length(FieldInfo[] fields)
 		{
-			return (uint)reason.Length;
+			return (uint)fields.Length;
 		}
 	}
 }

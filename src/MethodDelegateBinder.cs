@@ -10,7 +10,7 @@ namespace LorroFen.BrowserExtensions
 	/// Binds delegate fields at load time: each static non-public field of a type named by a
 	/// metadata token gets a delegate that forwards to a method named by another token.
 	/// </summary>
-	internal sealed class DiskLayoutFileToken
+	internal sealed class MethodDelegateBinder
 	{
 		private static readonly int reason;
 
@@ -66,14 +66,14 @@ namespace LorroFen.BrowserExtensions
 		/// The module handle is set only when the MulticastDelegate type handle resolves. Otherwise
 		/// it keeps its default value, and every later token lookup against it fails.
 		/// </summary>
-		static DiskLayoutFileToken()
+		static MethodDelegateBinder()
 		{
-			bool flag = Type.GetTypeFromHandle(DockingPaneListFileToken.IncreaseReference()) == null;
+			bool flag = Type.GetTypeFromHandle(MulticastDelegateHandle.Get()) == null;
 			if (!flag)
 			{
 				// Tokens are resolved against the first module of the executing assembly only, so
 				// all tokens passed in must belong to that module.
-				DiskLayoutFileToken.moduleHandle = Assembly.GetExecutingAssembly().GetModules()[0].ModuleHandle;
+				MethodDelegateBinder.moduleHandle = Assembly.GetExecutingAssembly().GetModules()[0].ModuleHandle;
 			}
 		}
 
@@ -81,7 +81,7 @@ namespace LorroFen.BrowserExtensions
 		/// NoInlining and NoOptimization keep this method as its own frame.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		public static void ListSymbol(int reason, int previousGenerator, int childAddress)
+		public static void Bind(int typeToken, int memberToken, int contextTypeToken)
 		{
 			Type type;
 			MethodInfo methodInfo;
@@ -89,22 +89,22 @@ namespace LorroFen.BrowserExtensions
 			// binding individual fields.
 			try
 			{
-				type = Type.GetTypeFromHandle(DiskLayoutFileToken.moduleHandle.ResolveTypeHandle(reason));
+				type = Type.GetTypeFromHandle(MethodDelegateBinder.moduleHandle.ResolveTypeHandle(typeToken));
 				// 16777215 is the marker for "no context type". Any other value is resolved as the
 				// declaring type, which lets methods on generic types resolve.
-				bool flag = childAddress == 16777215;
+				bool flag = contextTypeToken == 16777215;
 				object objectValue;
 				if (flag)
 				{
-					objectValue = MethodBase.GetMethodFromHandle(DiskLayoutFileToken.moduleHandle.ResolveMethodHandle(previousGenerator));
+					objectValue = MethodBase.GetMethodFromHandle(MethodDelegateBinder.moduleHandle.ResolveMethodHandle(memberToken));
 				}
 				else
 				{
-					objectValue = MethodBase.GetMethodFromHandle(DiskLayoutFileToken.moduleHandle.ResolveMethodHandle(previousGenerator), DiskLayoutFileToken.moduleHandle.ResolveTypeHandle(childAddress));
+					objectValue = MethodBase.GetMethodFromHandle(MethodDelegateBinder.moduleHandle.ResolveMethodHandle(memberToken), MethodDelegateBinder.moduleHandle.ResolveTypeHandle(contextTypeToken));
 				}
 				// This is a hard cast, so a token that resolves to a constructor throws
 				// InvalidCastException here.
-				methodInfo = PageManagerFileToken.IncreaseReference(objectValue);
+				methodInfo = MethodInfoCast.Cast(objectValue);
 			}
 			catch (Exception)
 			{
@@ -112,7 +112,7 @@ namespace LorroFen.BrowserExtensions
 			}
 			// Every static non-public field of the type is bound to the same target method.
 			FieldInfo[] array = type.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.GetField);
-			for (int i = 0; i < (int)ActivityFactoryFileToken.IncreaseReference(array); i++)
+			for (int i = 0; i < (int)FieldArrayLength.Length(array); i++)
 			{
 				FieldInfo fieldInfo = array[i];
 				try
@@ -127,7 +127,7 @@ namespace LorroFen.BrowserExtensions
 					{
 						ParameterInfo[] parameters = methodInfo.GetParameters();
 						int num = checked((int)ParameterArrayLength.Length(parameters) + 1);
-						Type[] array2 = ProjectDictionaryFileToken.IncreaseReference(num);
+						Type[] array2 = TypeArrayFactory.Create(num);
 						bool isValueType = methodInfo.DeclaringType.IsValueType;
 						// A value-type receiver must be passed by reference, so the call acts on
 						// the caller's storage and not on a copy.
@@ -138,7 +138,7 @@ namespace LorroFen.BrowserExtensions
 						else
 						{
 							// Reference-type receivers are passed as object.
-							array2[0] = Type.GetTypeFromHandle(DeploymentFileToken.IncreaseReference());
+							array2[0] = Type.GetTypeFromHandle(ObjectTypeHandle.Get());
 						}
 						for (int j = 1; j < num; j++)
 						{

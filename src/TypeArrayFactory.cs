@@ -6,12 +6,12 @@ namespace LorroFen.BrowserExtensions
 	/// <summary>
 	/// Allocates the stub parameter-type array. A negative size throws OverflowException.
 	/// </summary>
-	internal sealed class ProjectDictionaryFileToken
+	internal sealed class TypeArrayFactory
 	{
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static Type[] IncreaseReference(int reason)
+		internal static Type[] Create(int length)
 		{
-			return new Type[reason];
+			return new Type[length];
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace LorroFen.BrowserExtensions
 	/// Binds delegate fields to a constructor that is called on existing storage passed by
 	/// reference, rather than one that allocates a new object.
 	/// </summary>
-	internal sealed class PathStackFileToken
+	internal sealed class InPlaceConstructorDelegateBinder
 	{
 		private static readonly int reason;
 
@@ -53,35 +53,35 @@ namespace LorroFen.BrowserExtensions
 
 		private static readonly ModuleHandle moduleHandle;
 
-		static PathStackFileToken()
+		static InPlaceConstructorDelegateBinder()
 		{
-			bool flag = Type.GetTypeFromHandle(DockingPaneListFileToken.IncreaseReference()) == null;
+			bool flag = Type.GetTypeFromHandle(MulticastDelegateHandle.Get()) == null;
 			if (!flag)
 			{
-				PathStackFileToken.moduleHandle = Assembly.GetExecutingAssembly().GetModules()[0].ModuleHandle;
+				InPlaceConstructorDelegateBinder.moduleHandle = Assembly.GetExecutingAssembly().GetModules()[0].ModuleHandle;
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		public static void IncreaseReference(int reason, int previousGenerator, int childAddress)
+		public static void Bind(int typeToken, int memberToken, int contextTypeToken)
 		{
 			Type type;
 			ConstructorInfo constructorInfo;
 			object objectValue;
 			try
 			{
-				type = Type.GetTypeFromHandle(PathStackFileToken.moduleHandle.ResolveTypeHandle(reason));
-				bool flag = childAddress == 16777215;
+				type = Type.GetTypeFromHandle(InPlaceConstructorDelegateBinder.moduleHandle.ResolveTypeHandle(typeToken));
+				bool flag = contextTypeToken == 16777215;
 				if (flag)
 				{
-					objectValue = MethodBase.GetMethodFromHandle(PathStackFileToken.moduleHandle.ResolveMethodHandle(previousGenerator));
+					objectValue = MethodBase.GetMethodFromHandle(InPlaceConstructorDelegateBinder.moduleHandle.ResolveMethodHandle(memberToken));
 				}
 				else
 				{
-					objectValue = MethodBase.GetMethodFromHandle(PathStackFileToken.moduleHandle.ResolveMethodHandle(previousGenerator), PathStackFileToken.moduleHandle.ResolveTypeHandle(childAddress));
+					objectValue = MethodBase.GetMethodFromHandle(InPlaceConstructorDelegateBinder.moduleHandle.ResolveMethodHandle(memberToken), InPlaceConstructorDelegateBinder.moduleHandle.ResolveTypeHandle(contextTypeToken));
 				}
 				// This is a hard cast, so the method token must resolve to a constructor.
-				constructorInfo = NetworkCollectionFileToken.IncreaseReference(objectValue);
+				constructorInfo = ConstructorInfoCast.Cast(objectValue);
 			}
 			catch (Exception)
 			{
@@ -90,7 +90,7 @@ namespace LorroFen.BrowserExtensions
 			FieldInfo[] array = type.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.GetField);
 			checked
 			{
-				for (int i = 0; i < (int)ActivityFactoryFileToken.IncreaseReference(array); i++)
+				for (int i = 0; i < (int)FieldArrayLength.Length(array); i++)
 				{
 					FieldInfo fieldInfo = array[i];
 					try
@@ -100,7 +100,7 @@ namespace LorroFen.BrowserExtensions
 						// target. A two-argument constructor, for example, gives a three-parameter
 						// stub.
 						int num = (int)ParameterArrayLength.Length(parameters) + 1;
-						Type[] array2 = ProjectDictionaryFileToken.IncreaseReference(num);
+						Type[] array2 = TypeArrayFactory.Create(num);
 						// Slot 0 is always a by-ref to the declaring type, so the constructor
 						// initializes the caller's value in place.
 						array2[0] = constructorInfo.DeclaringType.MakeByRefType();

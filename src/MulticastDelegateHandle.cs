@@ -6,10 +6,10 @@ namespace LorroFen.BrowserExtensions
 	/// <summary>
 	/// Returns the MulticastDelegate handle that the binder static constructors check.
 	/// </summary>
-	internal sealed class DockingPaneListFileToken
+	internal sealed class MulticastDelegateHandle
 	{
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static RuntimeTypeHandle IncreaseReference()
+		internal static RuntimeTypeHandle Get()
 		{
 			return typeof(MulticastDelegate).TypeHandle;
 		}

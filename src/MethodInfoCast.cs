@@ -4,15 +4,15 @@ using System.Runtime.CompilerServices;
 namespace LorroFen.BrowserExtensions
 {
 	/// <summary>
-	/// This is a hard cast that the constructor binders rely on. A MethodInfo input throws
+	/// This is a hard cast that the method binder relies on. A constructor input throws
 	/// InvalidCastException.
 	/// </summary>
-	internal sealed class NetworkCollectionFileToken
+	internal sealed class MethodInfoCast
 	{
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static ConstructorInfo IncreaseReference(object reason)
+		internal static MethodInfo Cast(object value)
 		{
-			return (ConstructorInfo)reason;
+			return (MethodInfo)value;
 		}
 	}
 }

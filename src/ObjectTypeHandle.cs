@@ -7,10 +7,10 @@ namespace LorroFen.BrowserExtensions
 	/// Returns the handle of System.Object, which is used as the receiver type for reference-type
 	/// stubs.
 	/// </summary>
-	internal sealed class DeploymentFileToken
+	internal sealed class ObjectTypeHandle
 	{
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static RuntimeTypeHandle IncreaseReference()
+		internal static RuntimeTypeHandle Get()
 		{
 			return typeof(object).TypeHandle;
 		}

@@ -6,10 +6,10 @@ using System.Runtime.CompilerServices;
 namespace LorroFen.BrowserExtensions
 {
 	/// <summary>
-	/// Same binding as DiskLayoutFileToken, but the target is a constructor, and each generated
+	/// Same binding as MethodDelegateBinder, but the target is a constructor, and each generated
 	/// stub returns a new instance.
 	/// </summary>
-	internal sealed class DeploymentListFileToken
+	internal sealed class ConstructorDelegateBinder
 	{
 		private static readonly int reason;
 
@@ -53,40 +53,40 @@ namespace LorroFen.BrowserExtensions
 
 		private static readonly ModuleHandle moduleHandle;
 
-		static DeploymentListFileToken()
+		static ConstructorDelegateBinder()
 		{
-			bool flag = Type.GetTypeFromHandle(DockingPaneListFileToken.IncreaseReference()) == null;
+			bool flag = Type.GetTypeFromHandle(MulticastDelegateHandle.Get()) == null;
 			if (!flag)
 			{
-				DeploymentListFileToken.moduleHandle = Assembly.GetExecutingAssembly().GetModules()[0].ModuleHandle;
+				ConstructorDelegateBinder.moduleHandle = Assembly.GetExecutingAssembly().GetModules()[0].ModuleHandle;
 			}
 		}
 
 		/// <summary>
-		/// Arguments follow the same token rules as DiskLayoutFileToken.ListSymbol, and 16777215
+		/// Arguments follow the same token rules as MethodDelegateBinder.Bind, and 16777215
 		/// again means no context type.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		public static void IncreaseReference(int reason, int previousGenerator, int childAddress)
+		public static void Bind(int typeToken, int memberToken, int contextTypeToken)
 		{
 			Type type;
 			ConstructorInfo constructorInfo;
 			try
 			{
-				type = Type.GetTypeFromHandle(DeploymentListFileToken.moduleHandle.ResolveTypeHandle(reason));
-				bool flag = childAddress == 16777215;
+				type = Type.GetTypeFromHandle(ConstructorDelegateBinder.moduleHandle.ResolveTypeHandle(typeToken));
+				bool flag = contextTypeToken == 16777215;
 				object objectValue;
 				if (flag)
 				{
-					objectValue = MethodBase.GetMethodFromHandle(DeploymentListFileToken.moduleHandle.ResolveMethodHandle(previousGenerator));
+					objectValue = MethodBase.GetMethodFromHandle(ConstructorDelegateBinder.moduleHandle.ResolveMethodHandle(memberToken));
 				}
 				else
 				{
-					objectValue = MethodBase.GetMethodFromHandle(DeploymentListFileToken.moduleHandle.ResolveMethodHandle(previousGenerator), DeploymentListFileToken.moduleHandle.ResolveTypeHandle(childAddress));
+					objectValue = MethodBase.GetMethodFromHandle(ConstructorDelegateBinder.moduleHandle.ResolveMethodHandle(memberToken), ConstructorDelegateBinder.moduleHandle.ResolveTypeHandle(contextTypeToken));
 				}
 				// This is a hard cast, so a token that resolves to an ordinary method throws
 				// InvalidCastException here.
-				constructorInfo = NetworkCollectionFileToken.IncreaseReference(objectValue);
+				constructorInfo = ConstructorInfoCast.Cast(objectValue);
 			}
 			catch (Exception)
 			{
@@ -95,7 +95,7 @@ namespace LorroFen.BrowserExtensions
 			FieldInfo[] array = type.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.GetField);
 			checked
 			{
-				for (int i = 0; i < (int)ActivityFactoryFileToken.IncreaseReference(array); i++)
+				for (int i = 0; i < (int)FieldArrayLength.Length(array); i++)
 				{
 					FieldInfo fieldInfo = array[i];
 					try
@@ -104,7 +104,7 @@ namespace LorroFen.BrowserExtensions
 						// slot, because Newobj creates the object.
 						ParameterInfo[] parameters = constructorInfo.GetParameters();
 						int num = (int)ParameterArrayLength.Length(parameters);
-						Type[] array2 = ProjectDictionaryFileToken.IncreaseReference(num);
+						Type[] array2 = TypeArrayFactory.Create(num);
 						for (int j = 0; j < num; j++)
 						{
 							array2[j] = parameters[j].ParameterType;

@@ -4,15 +4,15 @@ using System.Runtime.CompilerServices;
 namespace LorroFen.BrowserExtensions
 {
 	/// <summary>
-	/// This is a hard cast that the method binder relies on. A constructor input throws
+	/// This is a hard cast that the constructor binders rely on. A MethodInfo input throws
 	/// InvalidCastException.
 	/// </summary>
-	internal sealed class PageManagerFileToken
+	internal sealed class ConstructorInfoCast
 	{
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-		internal static MethodInfo IncreaseReference(object reason)
+		internal static ConstructorInfo Cast(object value)
 		{
-			return (MethodInfo)reason;
+			return (ConstructorInfo)value;
 		}
 	}
 }
